@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class DetectLeaksDisplay : MonoBehaviour
+{
+  Vector2 scrollPosition;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Marker for a flags enum mask drawer.
+/// </summary>
+public class EnumFlagMaskAttribute : PropertyAttribute
+{
+	public EnumFlagMaskAttribute() 
+	{
+		
+	}
+}

@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+
+[AttributeUsage(AttributeTargets.Property)]
+public class ExposePropertyAttribute : Attribute
+{
+}

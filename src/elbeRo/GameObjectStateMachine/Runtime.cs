@@ -1,0 +1,37 @@
+using elbeRo.Attributes;
+using elbeRo.Statemachine;
+using elbeRo.Statemachine.Conditions;
+using elbeRo.Statemachine.Utilities;
+using elbeRo.Utility;
+using elbeRo.Database;
+using UnityEngine;
+
+namespace elbeRo.GameObjectStateMachine
+{
+    public sealed class Runtime : StatemachineRuntime
+    {
+        #region Variables
+
+        GameObject gameObject;
+
+        #endregion
+
+        #region Constructors
+        public Runtime(GameObjectController controller, GameObject gameObject)
+            : base(controller)
+        {
+            this.gameObject = gameObject;
+        }
+        #endregion
+
+        #region Properties
+        public StateMachine GameObjectStatemachine
+        {
+            get
+            {
+                return Statemachine as StateMachine;
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+namespace elbeRo.Statemachine.Actions.UI
+{
+    public abstract class AbstractMenuAction : AbstractUIAction
+    {
+        [UnityEngine.SerializeField]
+        [HideInInspector]
+        protected string menuName;
+    }
+}
