@@ -246,8 +246,8 @@ public class AudioObjectComponent : CachedMonoBehaviour, IPausable
 			cachedAudio = cachedGameObject.AddComponent<AudioSource>();
 		}
 
-		// These are unsubscribed both on destroy and on return to the pool. A pooled instance that
-		// is reused without a new Awake stops getting these events.
+		// These stay subscribed while the instance waits in the pool and are unsubscribed on
+		// destroy. The handlers ignore them while no AudioObject is playing.
 		AudioManager.OnMuted += OnMuted;
 		AudioManager.OnVolumeChanged += OnVolumeChanged;
 	}
@@ -809,8 +809,5 @@ public class AudioObjectComponent : CachedMonoBehaviour, IPausable
 		prePausePlaying = false;
 
 		Go.killAllTweensWithTarget(cachedAudio);
-
-		AudioManager.OnMuted -= OnMuted;
-		AudioManager.OnVolumeChanged -= OnVolumeChanged;
 	}
 }

@@ -117,8 +117,6 @@ public static class PlayerPrefsManager
 
   public static void SetBool(string key, bool value, string encryptionSecret = null)
   {
-    PlayerPrefs.SetInt(key, value ? 1 : 0);
-
     if (string.IsNullOrEmpty(encryptionSecret))
     {
       PlayerPrefs.SetInt(key, value ? 1 : 0);

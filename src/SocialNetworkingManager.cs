@@ -238,6 +238,20 @@ public static class SocialNetworkingManager
             inMethod.Invoke(null, new object[]  { twitterKey, twitterSecret });
             _loginStatus = SocialNetworkingManager.LoginStatus.Initialized;
         }
+
+        // Each static result event of the plugin's TwitterManager is bound to the Twitter_ handler
+        // of the same name, once even if InitTwitter runs again.
+        var managerType = Type.GetType("Prime31.TwitterManager,Assembly-CSharp-firstpass");
+        if (managerType != null)
+        {
+            foreach (var eventName in new[] { "loginSucceededEvent", "loginFailedEvent", "postSucceededEvent", "postFailedEvent", "requestSucceededEvent", "requestFailedEvent" })
+            {
+                var eventInfo = managerType.GetEvent(eventName, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+                var eventHandler = Delegate.CreateDelegate(eventInfo.EventHandlerType, typeof(SocialNetworkingManager).GetMethod("Twitter_" + eventName, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic));
+                eventInfo.RemoveEventHandler(null, eventHandler);
+                eventInfo.AddEventHandler(null, eventHandler);
+            }
+        }
     }
 
 
@@ -537,20 +551,27 @@ public static class SocialNetworkingManager
 	}
 	
 
+	/// <summary>
+	/// Post and request results end the PendingLogin wait of the other Twitter coroutines; a
+	/// failure returns to Initialized, so a later login checks the session again.
+	/// </summary>
 	static void Twitter_postFailedEvent(string error)
 	{
+        _loginStatus = SocialNetworkingManager.LoginStatus.Initialized;
 		Debug.LogError( error );
 	}
 
 
 	static void Twitter_postSucceededEvent( object obj )
 	{
+        _loginStatus = SocialNetworkingManager.LoginStatus.LoggedIn;
 		Debug.Log( "Twitter: post update successful!" );
 	}
 
 
 	static void Twitter_requestFailedEvent(string error)
 	{
+        _loginStatus = SocialNetworkingManager.LoginStatus.Initialized;
 		Debug.LogError( error );
 	}
 
@@ -561,6 +582,7 @@ public static class SocialNetworkingManager
 	/// </summary>
 	static void Twitter_requestSucceededEvent( object obj )
 	{
+        _loginStatus = SocialNetworkingManager.LoginStatus.LoggedIn;
 		Debug.Log( "Twitter: request successful!" );
 
         var type = System.Type.GetType("Prime31.Utils,Assembly-CSharp-firstpass");

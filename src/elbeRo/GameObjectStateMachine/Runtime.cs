@@ -1,8 +1,6 @@
 using elbeRo.Attributes;
 using elbeRo.Statemachine;
 using elbeRo.Statemachine.Conditions;
-using elbeRo.Statemachine.Utilities;
-using elbeRo.Utility;
 using elbeRo.Database;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using elbeRo.Core.UI;
 using elbeRo.Social.Achievements;
 
 using UnityEngine;

@@ -1,6 +1,5 @@
 using elbeRo.Attributes;
 using elbeRo.Statemachine;
-using elbeRo.Utility;
 using elbeRo.Database;
 using UnityEngine;
 

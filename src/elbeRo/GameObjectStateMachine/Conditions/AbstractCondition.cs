@@ -1,6 +1,5 @@
 using elbeRo.Attributes;
 using elbeRo.Statemachine.Conditions;
-using elbeRo.Utility;
 using elbeRo.Database;
 using UnityEngine;
 

@@ -1,7 +1,6 @@
 using System;
 using elbeRo.Attributes;
 using elbeRo.Statemachine;
-using elbeRo.Utility;
 using elbeRo.Database;
 using UnityEngine;
 

@@ -5,10 +5,10 @@ namespace elbeRo.Statemachine.Actions.GameObject
     using UnityEngine;
 
     /// <summary>
-    /// Sets the target's tag when the state is entered. Only the object itself is tagged;
-    /// includeChildren is not read here.
+    /// Sets the target's tag when the state is entered. With includeChildren set, the whole
+    /// hierarchy is tagged too.
     /// </summary>
-    [AddComponentMenu("GameObject/Set Layer")]
+    [AddComponentMenu("GameObject/Set Tag")]
     public sealed class SetTag : AbstractGameObjectAction
     {
         [SerializeField]
@@ -23,7 +23,8 @@ namespace elbeRo.Statemachine.Actions.GameObject
 
             // A destroyed or unassigned target is skipped.
             if(gameObject.Value)
-                gameObject.Value.tag = this.tag;
+                foreach(var t in this.includeChildren ? gameObject.Value.GetComponentsInChildren<Transform>(true) : new[] { gameObject.Value.transform })
+                    t.gameObject.tag = this.tag;
         }
     }
 }

@@ -6,7 +6,7 @@ namespace elbeRo.Statemachine.Actions.NavMeshAgent
     /// <summary>
     /// Sets whether the agent crosses off-mesh links on its own, when the state is entered.
     /// </summary>
-    [AddComponentMenu("NavMeshAgent/Set Angular Speed")]
+    [AddComponentMenu("NavMeshAgent/Set Autotraverse Off Mesh Link")]
     public sealed class SetAutotraverseOffMeshLink : AbstractNavMeshAgentAction
     {
         [SerializeField]

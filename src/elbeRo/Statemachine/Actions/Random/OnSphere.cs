@@ -10,7 +10,7 @@ namespace elbeRo.Statemachine.Actions.Random
     {
         [SerializeField]
         [ParameterAttribute(AllowedType = ParameterAttribute.Type.ParameterReference)]
-        private Vector2Parameter result;
+        private Vector3Parameter result;
 
         [SerializeField]
         private bool everyFrame;

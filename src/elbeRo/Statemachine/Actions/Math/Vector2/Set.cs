@@ -27,9 +27,8 @@ namespace elbeRo.Statemachine.Actions.Math.Vector2
         {
             base.OnStateEnter();
 
-            // Vector2 is a struct, so Set acts on whatever copy Value returns. The field named
-            // vector is not read.
-            this.result.Value.Set(this.x, this.y);
+            // The field named vector is not read.
+            this.result.Value = new Vector2(this.x, this.y);
         }
 
         public override void OnStateUpdated()
@@ -37,7 +36,7 @@ namespace elbeRo.Statemachine.Actions.Math.Vector2
             base.OnStateUpdated();
 
             if(this.everyFrame == true)
-                this.result.Value.Set(this.x, this.y);
+                this.result.Value = new Vector2(this.x, this.y);
         }
     }
 }

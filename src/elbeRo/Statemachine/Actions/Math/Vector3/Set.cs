@@ -29,9 +29,8 @@ namespace elbeRo.Statemachine.Actions.Math.Vector3
         {
             base.OnStateEnter();
 
-            // Vector3 is a struct, so Set acts on whatever copy Value returns. The field named
-            // vector is not read.
-            this.result.Value.Set(this.x, this.y, this.z);
+            // The field named vector is not read.
+            this.result.Value = new Vector3(this.x, this.y, this.z);
         }
 
         public override void OnStateUpdated()
@@ -39,7 +38,7 @@ namespace elbeRo.Statemachine.Actions.Math.Vector3
             base.OnStateUpdated();
 
             if(this.everyFrame == true)
-                this.result.Value.Set(this.x, this.y, this.z);
+                this.result.Value = new Vector3(this.x, this.y, this.z);
         }
     }
 }

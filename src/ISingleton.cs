@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks a component that exists once in a scene.
+/// </summary>
+public interface ISingleton
+{
+}
