@@ -49,9 +49,8 @@ namespace PetHotel.GameLogic.Items
         [IgnoreDataMember]
         public Sprite Icon
         {
-            // Reads only the cache and never triggers a lookup, so after deserialization this is
-            // null until ItemSettings has been read once.
-            get { return cachedItem ? cachedItem.Image : null; }
+            // Goes through ItemSettings, so a deserialized record resolves its settings here too.
+            get { return ItemSettings ? ItemSettings.Image : null; }
         }
 
         /// <summary>

@@ -125,8 +125,6 @@ namespace PetHotel.GameLogic.Minigames
         /// <returns>The new minigame runtime or null if minigame already started.</returns>
         public static MinigameRuntime StartMinigame(MinigameSettings minigame, IMinigameTarget target)
         {
-            // Stays null when a new minigame is started, because the new runtime is never assigned
-            // here; it is only set when this minigame is already running.
             MinigameRuntime runtime = null;
 
             if (minigame != null)
@@ -151,6 +149,7 @@ namespace PetHotel.GameLogic.Minigames
 
                     //pass start params to the minigame
                     behaviour.Initialize(minigame, target);
+                    runtime = behaviour.Runtime;
 
                     //raise start event
                     if (OnMinigameStarted != null)

@@ -1,3 +1,4 @@
+using elbeRo;
 using elbeRo.Database;
 using elbeRo.Attributes;
 using UnityEngine;

@@ -1,5 +1,4 @@
 using elbeRo;
-using elbeRo.Tools;
 using PetHotel.Extensions;
 using PetHotel.Platform;
 using PetHotel.Platform.IAP;

@@ -1,7 +1,6 @@
 using System;
 using elbeRo;
 using elbeRo.Extensions;
-using kTools.MathExpressions;
 using UnityEngine;
 using UnityEngine.Assertions;
 using UnityEngine.UI;

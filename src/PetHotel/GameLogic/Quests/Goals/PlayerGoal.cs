@@ -1,5 +1,3 @@
-using PetHotel.GameLogic.Actions;
-using PetHotel.GameLogic.Animals.Needs;
 using PetHotel.GameLogic.Quests.Controller;
 using PetHotel.GameLogic.Quests.Records;
 using UnityEngine;

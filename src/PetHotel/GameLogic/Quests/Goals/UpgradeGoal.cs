@@ -55,22 +55,21 @@ namespace PetHotel.GameLogic.Quests.Goals
 
         /// <summary>
         /// Valid only while some matching building can still be upgraded and is below the target
-        /// level.
+        /// level, if one is set.
         /// </summary>
         public override bool GetIsValid()
         {
             // Before the player is initialized the goal reports invalid, so chains skip the quest.
             if (LocalPlayer.Instance.IsInitialized)
             {
-                // Unlike the controller, a type of 0 here matches no building, so the goal is then
-                // invalid.
-                var buildings = LocalPlayer.Instance.Record.Buildings.FindAll(b => (b.Settings.AnimalType & type) != 0);
+                // As in the controller, a type of 0 matches any building.
+                var buildings = LocalPlayer.Instance.Record.Buildings.FindAll(b => type == 0 || (b.Settings.AnimalType & type) != 0);
                 for (int i = 0; i < buildings.Count; i++)
                 {
                     int currentLevel = buildings[i].GetCurrentLevel();
                     int maxLevel = buildings[i].GetMaxLevel();
-                    // With TargetLevel 0 nothing is below it, so such a goal is invalid here.
-                    if (currentLevel < maxLevel && currentLevel < TargetLevel)
+                    // TargetLevel 0 asks for any upgrade, so only the max level limits it.
+                    if (currentLevel < maxLevel && (TargetLevel == 0 || currentLevel < TargetLevel))
                     {
                         return true;
                     }

@@ -1,0 +1,26 @@
+using PetHotel.GameLogic.Quests.Goals;
+using PetHotel.GameLogic.Quests.Records;
+
+namespace PetHotel.GameLogic.Quests.Controller
+{
+    /// <summary>
+    /// Counts enclosure care actions. Parameters: "trigger" (string: "food", "water", "clean"
+    /// or "treat") must equal the goal's trigger; "type" (AnimalType) of the enclosure's animals
+    /// must match the goal's type.
+    /// </summary>
+    public class EnclosureGoalController : AbstractQuestGoalController<QuestGoalRecord, EnclosureGoal>
+    {
+        public EnclosureGoalController(QuestRecord questRecord, EnclosureGoal questGoal, QuestGoalRecord questGoalRecord)
+            : base(questRecord, questGoal, questGoalRecord)
+        {
+        }
+
+        public override bool CheckProgressEvent(QuestProgress progress)
+        {
+            string trigger;
+            progress.TryGetValue<string>("trigger", out trigger);
+            return base.CheckProgressEvent(progress) && trigger == questGoal.Trigger &&
+                   MatchesAnimalType(progress, questGoal.Type);
+        }
+    }
+}
