@@ -17,10 +17,10 @@ namespace PetHotel.GameLogic.Quests.Controller
 
         public override bool CheckProgressEvent(QuestProgress progress)
         {
+            // Other goal types send "trigger" as another type, so the goal type is checked first.
             string trigger;
-            progress.TryGetValue<string>("trigger", out trigger);
-            return base.CheckProgressEvent(progress) && trigger == questGoal.Trigger &&
-                   MatchesAnimalType(progress, questGoal.Type);
+            return base.CheckProgressEvent(progress) && progress.TryGetValue<string>("trigger", out trigger) &&
+                   trigger == questGoal.Trigger && MatchesAnimalType(progress, questGoal.Type);
         }
     }
 }
