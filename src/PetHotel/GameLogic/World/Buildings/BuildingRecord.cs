@@ -234,6 +234,15 @@ namespace PetHotel.GameLogic.World.Buildings
 		/// </summary>
 		private List<EnclosureRecord> filteredEnclosures = new List<EnclosureRecord>();
 
+		/// <summary>
+		/// Loading runs no field initializers, so the scratch list is made here.
+		/// </summary>
+		[OnDeserializing]
+		private void OnDeserializing(StreamingContext context)
+		{
+			filteredEnclosures = new List<EnclosureRecord>();
+		}
+
 		public EnclosureRecord GetNextEnclosure(EnclosureRecord enclosure, bool unlockedOnly)
 		{
 			filteredEnclosures.Clear();
