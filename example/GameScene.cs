@@ -85,16 +85,59 @@ namespace Example
 		/// </summary>
 		public UIShutterMask ShutterMask;
 
+		/// <summary>
+		/// The message box with pooled buttons.
+		/// </summary>
 		public UIMessageBoxDialog MessageBoxDialog;
+
+		/// <summary>
+		/// The yes/no message box.
+		/// </summary>
 		public UIMessageBoxYesNoDialog MessageBoxYesNoDialog;
+
+		/// <summary>
+		/// The progress dialog.
+		/// </summary>
 		public UIProgressDialog ProgressDialog;
+
+		/// <summary>
+		/// The dialog that offers a mission.
+		/// </summary>
 		public UIMissionStartDialog MissionStartDialog;
+
+		/// <summary>
+		/// The dialog that scores a finished mission and shows its reward.
+		/// </summary>
 		public UIMissionFinishDialog MissionFinishDialog;
+
+		/// <summary>
+		/// The options: music and sound volume, version, legal link.
+		/// </summary>
 		public UIOptionsDialog OptionsDialog;
+
+		/// <summary>
+		/// The list of a building's upgrades.
+		/// </summary>
 		public UIUpgradeDialog UpgradeDialog;
+
+		/// <summary>
+		/// The confirmation of an upgrade.
+		/// </summary>
 		public UILevelUpDialog LevelUpDialog;
+
+		/// <summary>
+		/// The list of the player's quests.
+		/// </summary>
 		public UIQuestsDialog QuestsDialog;
+
+		/// <summary>
+		/// The daily spin.
+		/// </summary>
 		public UIDailySpinDialog DailySpinDialog;
+
+		/// <summary>
+		/// The in-app shop.
+		/// </summary>
 		public UIIAPShopDialog IAPShopDialog;
 
 		/// <summary>
@@ -123,6 +166,7 @@ namespace Example
 		/// </summary>
 		public static GameScene Build(GameData data)
 		{
+			// Plain C# singletons outlive Host.Reset(), as they would not outlive the process.
 			if (LocalPlayer.Instance.IsInitialized)
 			{
 				QuestManager.Shutdown();

@@ -87,8 +87,9 @@ namespace PetHotel.UI.Dialogs
 					// Connect button to method
 					var eventListener = UGUIEventListener.Get(buttonInstance);
 					// Every button shares one handler; the clicked GameObject is the key that
-					// picks its callback from buttonInstances.
-					eventListener.onPointerClick += HandleButtonClickedEvent;
+					// picks its callback from buttonInstances. Assigned with = so a pooled
+					// button never keeps a second handler.
+					eventListener.onPointerClick = HandleButtonClickedEvent;
 					eventListener.Interactable = true;
 
 					// Store button instance
@@ -127,8 +128,6 @@ namespace PetHotel.UI.Dialogs
 			// Destroy all button instances
 			foreach (var instanceRecord in buttonInstances)
 			{
-				// Pooled buttons keep their click subscription, so a reused instance can get
-				// HandleButtonClickedEvent attached again on the next show.
 				GameObjectPool.ReturnToPool(instanceRecord.Key);
 			}
 

@@ -82,8 +82,8 @@ namespace PetHotel.UI.Dialogs
 		{
 			// Cache version
 			versionText.text = RuntimePlayerSettings.BundleVersion;
-			musicSlider.value = AudioManager.GetVolume(AudioManager.musicCategoryId);
-			sfxSlider.value = AudioManager.GetVolume(AudioManager.sfxCategoryId);
+			musicSlider.value = AudioManager.GetVolume(AudioManager.musicCategoryId, false);
+			sfxSlider.value = AudioManager.GetVolume(AudioManager.sfxCategoryId, false);
 			// can the player sign out?
 			var logout = false;
 			#if UNITY_ANDROID

@@ -319,9 +319,7 @@ namespace PetHotel.UI.Dialogs
         /// </summary>
         private void OnReturnedToPool()
         {
-            // Remove listener.
-            UGUIEventListener.Get(this.UpgradeButton).onPointerClick -= this.HandlePointerClickEvent;
-
+            // The click listener stays: Awake, which adds it, does not run again for a reused item.
             // Clear state.
             this.UpgradeState = null;
             // Both references are cleared so that a pooled item holds no building data until it

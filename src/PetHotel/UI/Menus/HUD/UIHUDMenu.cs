@@ -50,6 +50,7 @@ namespace PetHotel.UI.Menus.HUD
             base.Awake();
 
             UGUIEventListener.Get(homeButton).onPointerClick += HandleHomeButtonClickEvent;
+            UGUIEventListener.Get(optionsButton).onPointerClick += HandleOptionsButtonClickEvent;
             UGUIEventListener.Get(cycleDayButton).onPointerClick += HandleCycleDayButtonClickEvent;
             UGUIEventListener.Get(dailySpinButton).onPointerClick += HandleDailySpinButtonClickEvent;
             UGUIEventListener.Get(iapButton).onPointerClick += HandleIAPButtonClickEvent;
@@ -80,6 +81,7 @@ namespace PetHotel.UI.Menus.HUD
 
         protected override void OnDisable()
         {
+            base.OnDisable();
             Singleton<EventSystem>.Instance.RemoveListener<NetworkReachabilityEvent>(HandleNetworkReachabilityEvent);
             IAPManager.Instance.OnPurchaseFinished -= HandlePurchaseFinishedEvent;
         }
