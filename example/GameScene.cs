@@ -31,29 +31,9 @@ namespace Example
 		#region Fields
 
 		/// <summary>
-		/// The main camera (tag "MainCamera").
-		/// </summary>
-		public Camera Camera;
-
-		/// <summary>
 		/// The object of the platform services: achievements, store and ads.
 		/// </summary>
 		public GameObject Services;
-
-		/// <summary>
-		/// The achievements service.
-		/// </summary>
-		public AchievementsManager Achievements;
-
-		/// <summary>
-		/// The store.
-		/// </summary>
-		public IAPManager Store;
-
-		/// <summary>
-		/// The ad network.
-		/// </summary>
-		public SupersonicManager Ads;
 
 		/// <summary>
 		/// The root canvas of the user interface.
@@ -179,7 +159,7 @@ namespace Example
 			var camera = new GameObject("Main Camera");
 			camera.tag = "MainCamera";
 			camera.transform.position = new Vector3(0f, 10f, -10f);
-			scene.Camera = camera.AddComponent<Camera>();
+			camera.AddComponent<Camera>();
 
 			var ui = Root("UI");
 			ui.AddComponent<RectTransform>();
@@ -220,9 +200,9 @@ namespace Example
 			// Made last, so that they are destroyed last when the scene goes: the menus use them
 			// in OnDisable.
 			scene.Services = Root("Services");
-			scene.Achievements = scene.Services.AddComponent<AchievementsManager>();
-			scene.Store = scene.Services.AddComponent<IAPManager>();
-			scene.Ads = scene.Services.AddComponent<SupersonicManager>();
+			scene.Services.AddComponent<AchievementsManager>();
+			scene.Services.AddComponent<IAPManager>();
+			scene.Services.AddComponent<SupersonicManager>();
 
 			// Load: the services first, as the menus use them in Awake; then the user interface,
 			// whose hidden parts are hidden once they have registered; then the world.

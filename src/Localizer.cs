@@ -83,7 +83,8 @@ public class Localizer : AutoCreatedMonoBehaviourSingleton<Localizer>
 	#region Data
 
 	/// <summary>
-	/// Loads the localization data and chooses the language from the system's UI culture.
+	/// Loads the localization data, chooses the language from the system's UI culture and sends
+	/// "OnLocalize" with this localizer to every active GameObject.
 	/// </summary>
 	public void InitializeData()
 	{
@@ -120,17 +121,8 @@ public class Localizer : AutoCreatedMonoBehaviourSingleton<Localizer>
 
 		this.IsDataInitialized = true;
 		this.currentLanguage = this.FindLanguage(CultureInfo.CurrentUICulture);
-	}
 
-	/// <summary>
-	/// Switches to another language and sends "OnLocalize" with this localizer to every active
-	/// GameObject, so shown texts can be refreshed.
-	/// </summary>
-	public void SetLanguage(string language)
-	{
-		this.EnsureData();
-		this.currentLanguage = language;
-
+		// Shown texts are refreshed by the "OnLocalize" message to every active GameObject.
 		var receivers = new HashSet<GameObject>();
 		foreach (var behaviour in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
 		{

@@ -10,9 +10,6 @@ namespace UnityEngine
 	/// </summary>
 	public enum AnimatorControllerParameterType
 	{
-		Float = 1,
-		Int = 3,
-		Bool = 4,
 		Trigger = 9
 	}
 
@@ -143,23 +140,19 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// The legacy animation component; tracks only whether it plays.
+	/// The legacy animation component; nothing is animated.
 	/// </summary>
 	public sealed class Animation : Behaviour
 	{
 		public bool playAutomatically { get; set; } = true;
 
-		public bool isPlaying { get; private set; }
-
 		public bool Play()
 		{
-			this.isPlaying = true;
 			return true;
 		}
 
 		public void Stop()
 		{
-			this.isPlaying = false;
 		}
 	}
 }

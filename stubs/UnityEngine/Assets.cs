@@ -1,5 +1,5 @@
-// Stand-in for the engine's image and font assets: Texture2D, Sprite, Rect and Font hold their sizes only; no
-// pixels or glyphs. A host makes blank art with Sprite.Create(new Texture2D(w, h), new Rect(0, 0, w, h), pivot).
+// Stand-in for the engine's image and font assets: Texture2D, Sprite, Rect and Font hold nothing, as nothing reads
+// their sizes, pixels or glyphs. A host makes blank art with Sprite.Create(new Texture2D(w, h), new Rect(0, 0, w, h), pivot).
 using System;
 
 namespace UnityEngine
@@ -10,17 +10,8 @@ namespace UnityEngine
 	[Serializable]
 	public struct Rect
 	{
-		public float x;
-		public float y;
-		public float width;
-		public float height;
-
 		public Rect(float x, float y, float width, float height)
 		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
 		}
 	}
 
@@ -31,13 +22,7 @@ namespace UnityEngine
 	{
 		public Texture2D(int width, int height)
 		{
-			this.width = width;
-			this.height = height;
 		}
-
-		public int width { get; private set; }
-
-		public int height { get; private set; }
 	}
 
 	/// <summary>
@@ -49,16 +34,12 @@ namespace UnityEngine
 		{
 		}
 
-		public Texture2D texture { get; private set; }
-
-		public Rect rect { get; private set; }
-
 		/// <summary>
-		/// A sprite showing the rectangle of the texture; the pivot is not kept.
+		/// A sprite showing the rectangle of the texture; nothing of them is kept.
 		/// </summary>
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
-			return new Sprite { texture = texture, rect = rect };
+			return new Sprite();
 		}
 	}
 

@@ -28,10 +28,7 @@ namespace UnityEngine
 	{
 		public AddComponentMenu(string menuName)
 		{
-			this.componentMenu = menuName;
 		}
-
-		public readonly string componentMenu;
 	}
 
 	/// <summary>
@@ -61,10 +58,7 @@ namespace UnityEngine
 	{
 		public HeaderAttribute(string header)
 		{
-			this.header = header;
 		}
-
-		public readonly string header;
 	}
 
 	/// <summary>
@@ -75,12 +69,7 @@ namespace UnityEngine
 	{
 		public RangeAttribute(float min, float max)
 		{
-			this.min = min;
-			this.max = max;
 		}
-
-		public readonly float min;
-		public readonly float max;
 	}
 
 	/// <summary>
@@ -91,10 +80,7 @@ namespace UnityEngine
 	{
 		public SpaceAttribute(float height)
 		{
-			this.height = height;
 		}
-
-		public readonly float height;
 	}
 
 	/// <summary>
@@ -105,10 +91,7 @@ namespace UnityEngine
 	{
 		public TooltipAttribute(string tooltip)
 		{
-			this.tooltip = tooltip;
 		}
-
-		public readonly string tooltip;
 	}
 }
 
@@ -122,9 +105,6 @@ namespace UnityEngine.Serialization
 	{
 		public FormerlySerializedAsAttribute(string oldName)
 		{
-			this.oldName = oldName;
 		}
-
-		public string oldName { get; }
 	}
 }

@@ -17,8 +17,6 @@ namespace UnityEngine
 
 		public int samples { get; private set; }
 
-		public int channels { get; private set; }
-
 		public int frequency { get; private set; }
 
 		/// <summary>
@@ -34,14 +32,13 @@ namespace UnityEngine
 		/// </summary>
 		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
 		{
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
+			return new AudioClip { name = name, samples = lengthSamples, frequency = frequency };
 		}
 	}
 
 	public enum AudioRolloffMode
 	{
 		Logarithmic = 0,
-		Linear = 1,
 		Custom = 2
 	}
 
@@ -55,9 +52,7 @@ namespace UnityEngine
 
 	public enum AudioVelocityUpdateMode
 	{
-		Auto = 0,
-		Fixed = 1,
-		Dynamic = 2
+		Auto = 0
 	}
 
 	/// <summary>

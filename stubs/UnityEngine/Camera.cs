@@ -127,9 +127,6 @@ namespace UnityEngine
 	{
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 		}
-
-		public Shader shader { get; set; }
 	}
 }

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public delegate void UnityAction();
-
 	public delegate void UnityAction<T0>(T0 arg0);
 
 	/// <summary>
@@ -14,36 +12,6 @@ namespace UnityEngine.Events
 	[Serializable]
 	public abstract class UnityEventBase
 	{
-	}
-
-	/// <summary>
-	/// An event without arguments.
-	/// </summary>
-	[Serializable]
-	public class UnityEvent : UnityEventBase
-	{
-		[NonSerialized] readonly List<UnityAction> calls = new List<UnityAction>();
-
-		public void AddListener(UnityAction call)
-		{
-			this.calls.Add(call);
-		}
-
-		public void RemoveListener(UnityAction call)
-		{
-			this.calls.Remove(call);
-		}
-
-		/// <summary>
-		/// Calls the listeners in the order they were added.
-		/// </summary>
-		public void Invoke()
-		{
-			foreach (var call in this.calls.ToArray())
-			{
-				call();
-			}
-		}
 	}
 
 	/// <summary>
@@ -57,11 +25,6 @@ namespace UnityEngine.Events
 		public void AddListener(UnityAction<T0> call)
 		{
 			this.calls.Add(call);
-		}
-
-		public void RemoveListener(UnityAction<T0> call)
-		{
-			this.calls.Remove(call);
 		}
 
 		/// <summary>

@@ -251,11 +251,6 @@ namespace UnityEngine
 			return all.Length > 0 ? all[0] : default(T);
 		}
 
-		public T[] GetComponentsInChildren<T>()
-		{
-			return this.GetComponentsInChildren<T>(false);
-		}
-
 		/// <summary>
 		/// All matches on this object and its descendants, self first; inactive objects only when asked.
 		/// </summary>
@@ -303,11 +298,6 @@ namespace UnityEngine
 		#endregion
 
 		#region Messages
-
-		public void SendMessage(string methodName)
-		{
-			this.SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		}
 
 		/// <summary>
 		/// Calls the method of that name (private or inherited, with no parameter or one) on every component of

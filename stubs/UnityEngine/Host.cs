@@ -16,8 +16,6 @@ namespace UnityEngine
 		const float MaximumDeltaTime = 1f / 3f;
 
 		static float fixedAccumulator;
-		static float fixedTime;
-		static float frameTime;
 
 		/// <summary>
 		/// Runs one frame of the given unscaled length: advances Time, calls FixedUpdate (once per fixed step that
@@ -43,13 +41,9 @@ namespace UnityEngine
 			while (Time.fixedDeltaTime > 0f && fixedAccumulator >= Time.fixedDeltaTime)
 			{
 				fixedAccumulator -= Time.fixedDeltaTime;
-				fixedTime += Time.fixedDeltaTime;
-				Time.time = fixedTime;
 				Broadcast("FixedUpdate", null);
 			}
 
-			frameTime += scaled;
-			Time.time = frameTime;
 			Time.deltaTime = scaled;
 			Broadcast("Update", null);
 			Broadcast("LateUpdate", null);
@@ -137,11 +131,11 @@ namespace UnityEngine
 			Resources.assets.Clear();
 			PlayerPrefs.Unload();
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			Time.deltaTime = Time.time = Time.unscaledDeltaTime = Time.unscaledTime = 0f;
+			Time.deltaTime = Time.unscaledDeltaTime = Time.unscaledTime = 0f;
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = 0.02f;
 			Time.frameCount = 0;
-			fixedAccumulator = fixedTime = frameTime = 0f;
+			fixedAccumulator = 0f;
 		}
 
 		/// <summary>

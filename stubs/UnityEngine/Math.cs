@@ -50,12 +50,6 @@ namespace UnityEngine
 
 		#endregion
 
-		public void Set(float newX, float newY)
-		{
-			this.x = newX;
-			this.y = newY;
-		}
-
 		#region Static methods
 
 		/// <summary>
@@ -107,16 +101,6 @@ namespace UnityEngine
 		public static Vector2 operator /(Vector2 a, float d)
 		{
 			return new Vector2(a.x / d, a.y / d);
-		}
-
-		public static implicit operator Vector2(Vector3 v)
-		{
-			return new Vector2(v.x, v.y);
-		}
-
-		public static implicit operator Vector3(Vector2 v)
-		{
-			return new Vector3(v.x, v.y, 0f);
 		}
 
 		#endregion
@@ -195,13 +179,6 @@ namespace UnityEngine
 
 		#endregion
 
-		public void Set(float newX, float newY, float newZ)
-		{
-			this.x = newX;
-			this.y = newY;
-			this.z = newZ;
-		}
-
 		#region Static methods
 
 		/// <summary>
@@ -250,16 +227,6 @@ namespace UnityEngine
 			return sqrLength < 1e-15f ? zero : onNormal * (Dot(vector, onNormal) / sqrLength);
 		}
 
-		/// <summary>
-		/// Moves current toward target by at most maxDistanceDelta, without overshooting.
-		/// </summary>
-		public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-		{
-			Vector3 toTarget = target - current;
-			float distance = toTarget.magnitude;
-			return distance <= maxDistanceDelta || distance == 0f ? target : current + toTarget / distance * maxDistanceDelta;
-		}
-
 		#endregion
 
 		#region Operators
@@ -274,19 +241,9 @@ namespace UnityEngine
 			return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
 		}
 
-		public static Vector3 operator -(Vector3 a)
-		{
-			return new Vector3(-a.x, -a.y, -a.z);
-		}
-
 		public static Vector3 operator *(Vector3 a, float d)
 		{
 			return new Vector3(a.x * d, a.y * d, a.z * d);
-		}
-
-		public static Vector3 operator *(float d, Vector3 a)
-		{
-			return a * d;
 		}
 
 		public static Vector3 operator /(Vector3 a, float d)
@@ -468,7 +425,6 @@ namespace UnityEngine
 	/// </summary>
 	public static class Mathf
 	{
-		public const float PI = MathF.PI;
 		public const float Deg2Rad = MathF.PI / 180f;
 		public const float Rad2Deg = 180f / MathF.PI;
 
@@ -512,22 +468,13 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// An RGBA color with components in 0..1.
+	/// An RGBA color; nothing reads its components, so they are not kept.
 	/// </summary>
 	[Serializable]
 	public struct Color
 	{
-		public float r;
-		public float g;
-		public float b;
-		public float a;
-
 		public Color(float r, float g, float b, float a)
 		{
-			this.r = r;
-			this.g = g;
-			this.b = b;
-			this.a = a;
 		}
 
 		public static Color white

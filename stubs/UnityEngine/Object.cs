@@ -55,14 +55,6 @@ namespace UnityEngine
 
 		#region Identity
 
-		/// <summary>
-		/// Unique id of this object for the lifetime of the process.
-		/// </summary>
-		public int GetInstanceID()
-		{
-			return this.instanceId;
-		}
-
 		public override bool Equals(object other)
 		{
 			return ReferenceEquals(this, other);
@@ -422,14 +414,8 @@ namespace UnityEngine
 	[Flags]
 	public enum HideFlags
 	{
-		None = 0,
 		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
 		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
 		HideAndDontSave = 61
 	}
 

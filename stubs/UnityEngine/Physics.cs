@@ -10,16 +10,6 @@ namespace UnityEngine
 	[Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0,
-		FreezePositionX = 2,
-		FreezePositionY = 4,
-		FreezePositionZ = 8,
-		FreezeRotationX = 16,
-		FreezeRotationY = 32,
-		FreezeRotationZ = 64,
-		FreezePosition = 14,
-		FreezeRotation = 112,
-		FreezeAll = 126
 	}
 
 	/// <summary>
@@ -90,7 +80,6 @@ namespace UnityEngine
 	[Serializable]
 	public struct SoftJointLimit
 	{
-		public float limit;
 	}
 
 	/// <summary>

@@ -12,11 +12,6 @@ namespace UnityEngine
 		public static float deltaTime { get; internal set; }
 
 		/// <summary>
-		/// Scaled seconds since the start.
-		/// </summary>
-		public static float time { get; internal set; }
-
-		/// <summary>
 		/// Seconds of the current frame, ignoring timeScale.
 		/// </summary>
 		public static float unscaledDeltaTime { get; internal set; }
@@ -31,13 +26,5 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 
 		public static int frameCount { get; internal set; }
-
-		/// <summary>
-		/// Unscaled seconds since the start; here the sum of the frame steps rather than a wall clock.
-		/// </summary>
-		public static float realtimeSinceStartup
-		{
-			get { return unscaledTime; }
-		}
 	}
 }

@@ -32,11 +32,6 @@ namespace UnityEngine
 			set { this.SetParent(value, true); }
 		}
 
-		public int childCount
-		{
-			get { return this.children.Count; }
-		}
-
 		public Transform GetChild(int index)
 		{
 			return this.children[index];
@@ -154,16 +149,6 @@ namespace UnityEngine
 		public Vector3 forward
 		{
 			get { return this.rotation * Vector3.forward; }
-		}
-
-		public Vector3 right
-		{
-			get { return this.rotation * Vector3.right; }
-		}
-
-		public Vector3 up
-		{
-			get { return this.rotation * Vector3.up; }
 		}
 
 		/// <summary>

@@ -23,8 +23,6 @@ namespace UnityEngine
 		}
 
 		public bool interactable { get; set; } = true;
-
-		public bool blocksRaycasts { get; set; } = true;
 	}
 }
 

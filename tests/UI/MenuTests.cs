@@ -128,6 +128,14 @@ namespace Tests.UI
 		public HUDTests() => Tap("PlayButton");
 
 		[Fact]
+		public void LoadedLocalization_RedrawsTheShownTexts()
+		{
+			GameScene.Find("DaysText").GetComponent<Text>().text = "stale";
+			Localizer.Instance.InitializeData();
+			Assert.Equal("1", TextOf("DaysText"));
+		}
+
+		[Fact]
 		public void CycleDay_ShowsTheNextDayAndCountsUpTheDailyReward()
 		{
 			Tap("CycleDayButton");

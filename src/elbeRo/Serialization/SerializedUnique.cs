@@ -17,14 +17,5 @@ namespace elbeRo.Serialization
 		[DataMember]
 		[SerializeField]
 		private string guid = System.Guid.NewGuid().ToString();
-
-		/// <summary>
-		/// Gets the unique id.
-		/// </summary>
-		[IgnoreDataMember]
-		public string Guid
-		{
-			get { return this.guid; }
-		}
 	}
 }

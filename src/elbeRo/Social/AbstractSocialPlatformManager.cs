@@ -33,11 +33,6 @@ namespace elbeRo.Social
 		/// </summary>
 		protected State authenticationState = State.NotAuthenticated;
 
-		/// <summary>
-		/// The achievements manager that owns this platform.
-		/// </summary>
-		protected IAchievementsManager manager;
-
 		#endregion
 
 		#region Properties
@@ -74,11 +69,10 @@ namespace elbeRo.Social
 		public abstract void Initialize(IAchievementsManager manager, SocialSettings settings, Action<bool> onSuccess);
 
 		/// <summary>
-		/// Stores the manager and takes the popup setting; called first by every platform.
+		/// Takes the popup setting; called first by every platform.
 		/// </summary>
 		protected void Initialize(IAchievementsManager manager, SocialSettings settings)
 		{
-			this.manager = manager;
 			this.ShowDefaultAchievementPopup = settings.showDefaultAchievementsPopup;
 		}
 
@@ -185,11 +179,10 @@ namespace elbeRo.Social
 		}
 
 		/// <summary>
-		/// Releases the manager and forgets the authentication.
+		/// Forgets the authentication.
 		/// </summary>
 		public virtual void Dispose()
 		{
-			this.manager = null;
 			this.authenticationState = State.NotAuthenticated;
 		}
 

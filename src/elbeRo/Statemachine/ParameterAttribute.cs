@@ -16,8 +16,6 @@ namespace elbeRo.Statemachine
         {
             /// <summary>A constant value or a parameter reference.</summary>
             Any,
-            /// <summary>Only a constant value.</summary>
-            Value,
             /// <summary>Only a reference to a controller parameter, typically because the action writes to it.</summary>
             ParameterReference
         }

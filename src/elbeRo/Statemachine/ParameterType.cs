@@ -11,11 +11,8 @@ namespace elbeRo.Statemachine
         Bool,
         Vector2,
         Vector3,
-        Quaternion,
-        Color,
         Object,
         GameObject,
-        Instance,
-        Trigger
+        Instance
     }
 }

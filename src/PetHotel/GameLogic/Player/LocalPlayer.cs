@@ -22,10 +22,6 @@ namespace PetHotel.GameLogic.Player
         /// </summary>
         const string SaveFileName = "player.json";
 
-        public LocalPlayer() : base()
-        {
-        }
-
         #region Properties
 
         /// <summary>

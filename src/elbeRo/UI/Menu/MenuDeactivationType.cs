@@ -6,8 +6,6 @@ namespace elbeRo.UI.Menu
 	public enum MenuDeactivationType
 	{
 		/// <summary>The current menu is deactivated before the new one is activated.</summary>
-		Deactivate,
-		/// <summary>The current menu stays active below the new one.</summary>
-		KeepActive
+		Deactivate
 	}
 }

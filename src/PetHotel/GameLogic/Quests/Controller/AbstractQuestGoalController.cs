@@ -12,13 +12,11 @@ namespace PetHotel.GameLogic.Quests.Controller
         where TRecord : QuestGoalRecord
         where TGoal : AbstractQuestGoal
     {
-        protected QuestRecord questRecord;
         protected TGoal questGoal;
         protected TRecord questGoalRecord;
 
         protected AbstractQuestGoalController(QuestRecord questRecord, TGoal questGoal, TRecord questGoalRecord)
         {
-            this.questRecord = questRecord;
             this.questGoal = questGoal;
             this.questGoalRecord = questGoalRecord;
         }

@@ -16,11 +16,6 @@ namespace PetHotel.GameLogic.World.Buildings
 		[VerifyNotNull]
 		private BuildingSettings settings;
 
-		public BuildingSettings Settings
-		{
-			get { return settings; }
-		}
-
 		public BuildingController Controller { get; private set; }
 
 		protected override void Awake()
