@@ -192,6 +192,7 @@ namespace Tests.UI
 			Assert.False(scene.LevelUpDialog.gameObject.activeSelf);
 			Assert.Equal(50, Player.Record.Credits);
 			Assert.Equal(1, building.GetCurrentLevel());
+			Assert.True(Player.Record.Quests.Find(q => q.Settings.Id == "quest.upgrade").GetIsSucceeded());
 			UIUpgradeDialog.Instance.Show(building);
 			Run(0.1f);
 			Assert.False(Shown("UpgradeButton"));

@@ -3,6 +3,8 @@ using elbeRo.Extensions;
 using elbeRo.UI.UGUI;
 using PetHotel.Extensions;
 using PetHotel.GameLogic.Player;
+using PetHotel.GameLogic.Quests;
+using PetHotel.GameLogic.Quests.Goals;
 using PetHotel.GameLogic.World.Buildings;
 using PetHotel.GameLogic.World.Buildings.Statemachine;
 using UnityEngine;
@@ -12,8 +14,8 @@ namespace PetHotel.UI.Dialogs
 {
 	/// <summary>
 	/// Shows an upgrade of a building with its new level and costs; confirming buys it: the
-	/// costs are paid, the upgrade is unlocked and the building goes to its level. Escape or the
-	/// close button cancel.
+	/// costs are paid, the upgrade is unlocked, the building goes to its level and the upgrade is
+	/// reported to the quests. Escape or the close button cancel.
 	/// </summary>
 	[AddComponentMenu("PetHotel/UI/Dialogs/UI: LevelUp Dialog")]
 	public sealed class UILevelUpDialog : AbstractDialog<UILevelUpDialog>
@@ -69,6 +71,8 @@ namespace PetHotel.UI.Dialogs
 				playerRecord.RemoveCredits(currentUpgrade.Costs);
 				currentBuilding.UnlockUpgrade(upgradeRecord);
 				currentBuilding.SetCurrentLevel(currentUpgrade.Level);
+				// UpgradeGoalController reads the upgraded building under "record".
+				QuestManager.ReportQuestProgress(QuestProgress.Create<UpgradeGoal>(1).AddParameter("record", currentBuilding));
 			}
 
 			Hide();
