@@ -468,13 +468,22 @@ namespace UnityEngine
 	}
 
 	/// <summary>
-	/// An RGBA color; nothing reads its components, so they are not kept.
+	/// An RGBA color, each component in 0..1.
 	/// </summary>
 	[Serializable]
 	public struct Color
 	{
+		public float r;
+		public float g;
+		public float b;
+		public float a;
+
 		public Color(float r, float g, float b, float a)
 		{
+			this.r = r;
+			this.g = g;
+			this.b = b;
+			this.a = a;
 		}
 
 		public static Color white

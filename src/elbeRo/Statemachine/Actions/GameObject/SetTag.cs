@@ -22,9 +22,10 @@ namespace elbeRo.Statemachine.Actions.GameObject
             base.OnStateEnter();
 
             // A destroyed or unassigned target is skipped.
-            if(gameObject.Value)
-                foreach(var t in this.includeChildren ? gameObject.Value.GetComponentsInChildren<Transform>(true) : new[] { gameObject.Value.transform })
-                    t.gameObject.tag = this.tag;
+            if(gameObject.Value && this.includeChildren)
+                gameObject.Value.ForEach(g => g.tag = this.tag);
+            else if(gameObject.Value)
+                gameObject.Value.tag = this.tag;
         }
     }
 }

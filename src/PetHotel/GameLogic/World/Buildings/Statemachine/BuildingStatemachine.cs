@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using elbeRo.Graphs;
 using elbeRo.Statemachine;
 
 namespace PetHotel.GameLogic.World.Buildings.Statemachine
@@ -17,8 +16,8 @@ namespace PetHotel.GameLogic.World.Buildings.Statemachine
 		private List<UpgradeState> upgradeStates;
 
 		/// <summary>
-		/// The upgrade states reachable from the start state, gathered on first use by walking the
-		/// transitions. The list is kept, so callers may sort it in place.
+		/// The upgrade states reachable from the start state, gathered on first use by the owning
+		/// settings' BreadthFirst walk. The list is kept, so callers may sort it in place.
 		/// </summary>
 		public List<UpgradeState> UpgradeStates
 		{
@@ -27,34 +26,19 @@ namespace PetHotel.GameLogic.World.Buildings.Statemachine
 				if (upgradeStates == null)
 				{
 					upgradeStates = new List<UpgradeState>();
-					var visited = new List<INode>();
-					var queue = new Queue<INode>();
-					var transitions = new List<ITransition>();
-					if (StartState)
+					var settings = Controller as BuildingSettings;
+					if (settings && StartState)
 					{
-						queue.Enqueue(StartState);
-						visited.Add(StartState);
-					}
-					while (queue.Count > 0)
-					{
-						INode node = queue.Dequeue();
-						var upgradeState = node as UpgradeState;
-						if (upgradeState)
+						// The predicate never matches, so the search visits every reachable state.
+						settings.BreadthFirst(StartState, node =>
 						{
-							upgradeStates.Add(upgradeState);
-						}
-
-						transitions.Clear();
-						GetTransitionsFromNode(transitions, node);
-						for (int i = 0; i < transitions.Count; i++)
-						{
-							INode destination = transitions[i].Destination;
-							if (destination != null && !visited.Contains(destination))
+							var upgradeState = node as UpgradeState;
+							if (upgradeState)
 							{
-								queue.Enqueue(destination);
-								visited.Add(destination);
+								upgradeStates.Add(upgradeState);
 							}
-						}
+							return false;
+						});
 					}
 				}
 				return upgradeStates;
