@@ -19,9 +19,10 @@ namespace Example
 	/// <summary>
 	/// The game's data assets, as the asset files of the project would hold them: the game
 	/// settings, the item, quest, minigame, mission and shop databases and the settings of the
-	/// dog house. <see cref="Create"/> makes them and registers them where the game looks them up
-	/// (Resources.Load and <see cref="Data"/>). Every asset has a fixed id, so a saved game finds
-	/// its items, quests and building again in the next run. Missing art is a blank sprite.
+	/// dog house and of the cat house. <see cref="Create"/> makes them and registers them where
+	/// the game looks them up (Resources.Load and <see cref="Data"/>). Every asset has a fixed id,
+	/// so a saved game finds its items, quests and buildings again in the next run. Missing art is
+	/// a blank sprite.
 	/// </summary>
 	public sealed class GameData
 	{
@@ -90,7 +91,7 @@ namespace Example
 		public MinigameSettings EnclosureMinigame;
 
 		/// <summary>
-		/// The mission database with <see cref="DogMission"/>.
+		/// The mission database with <see cref="DogMission"/> and <see cref="CatMission"/>.
 		/// </summary>
 		public MissionDatabase Missions;
 
@@ -100,7 +101,12 @@ namespace Example
 		public MissionSettings DogMission;
 
 		/// <summary>
-		/// The owner of <see cref="DogMission"/>.
+		/// A mission: <see cref="Owner"/> leaves <see cref="Cat"/> at the hotel.
+		/// </summary>
+		public MissionSettings CatMission;
+
+		/// <summary>
+		/// The owner of <see cref="DogMission"/> and <see cref="CatMission"/>.
 		/// </summary>
 		public OwnerSettings Owner;
 
@@ -110,12 +116,17 @@ namespace Example
 		public AnimalSettings Dog;
 
 		/// <summary>
+		/// The animal of <see cref="CatMission"/>.
+		/// </summary>
+		public AnimalSettings Cat;
+
+		/// <summary>
 		/// The in-app shop's database: <see cref="CatsUnlock"/> and <see cref="CreditsPack"/>.
 		/// </summary>
 		public IAPItemDatabase ShopItems;
 
 		/// <summary>
-		/// The product that unlocks the cats.
+		/// The product that unlocks the cats: it unlocks <see cref="CatBuilding"/>.
 		/// </summary>
 		public IAPItemSettings CatsUnlock;
 
@@ -140,6 +151,13 @@ namespace Example
 		public UpgradeState[] UpgradeLevels;
 
 		/// <summary>
+		/// The cat house: locked until <see cref="CatsUnlock"/> is bought, and otherwise like the
+		/// dog house: two enclosures (the first unlocked, the second locked) and two upgrade
+		/// levels.
+		/// </summary>
+		public BuildingSettings CatBuilding;
+
+		/// <summary>
 		/// Every asset made, so that <see cref="Destroy"/> can take them down.
 		/// </summary>
 		private readonly List<Object> assets = new List<Object>();
@@ -155,7 +173,7 @@ namespace Example
 
 		/// <summary>
 		/// Destroys the data made before, if any, then makes every asset and registers the
-		/// settings as the resource "GameSettings" and the databases and the building with
+		/// settings as the resource "GameSettings" and the databases and the buildings with
 		/// <see cref="Data"/>. Works again after Host.Reset().
 		/// </summary>
 		public static GameData Create()
@@ -170,7 +188,7 @@ namespace Example
 			data.CreateMinigames();
 			data.CreateMissions();
 			data.CreateShopItems();
-			data.CreateBuilding();
+			data.CreateBuildings();
 			data.CreateQuests();
 			data.CreateSettings();
 			data.Register();
@@ -258,7 +276,7 @@ namespace Example
 		}
 
 		/// <summary>
-		/// One mission: an owner brings a dog.
+		/// Two missions: an owner brings a dog, or a cat.
 		/// </summary>
 		private void CreateMissions()
 		{
@@ -267,14 +285,16 @@ namespace Example
 			this.Dog = this.CreateIdAsset<AnimalSettings>("animal.dog")
 				.Set("type", AnimalType.Dog)
 				.Set("portraitImage", BlankSprite("Dog"));
+			this.Cat = this.CreateIdAsset<AnimalSettings>("animal.cat")
+				.Set("type", AnimalType.Cat)
+				.Set("portraitImage", BlankSprite("Cat"));
 
-			this.DogMission = this.CreateIdAsset<MissionSettings>("mission.dog")
-				.Set("briefing", "Mission.Dog.Briefing")
-				.Set("owner", this.Owner);
-			this.DogMission.Animals.Add(this.Dog);
+			this.DogMission = this.CreateMission(this.Dog);
+			this.CatMission = this.CreateMission(this.Cat);
 
 			this.Missions = this.CreateAsset<MissionDatabase>("MissionDatabase");
 			this.Missions.Items.Add(this.DogMission);
+			this.Missions.Items.Add(this.CatMission);
 		}
 
 		/// <summary>
@@ -293,33 +313,12 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The dog house with two upgrade levels and two enclosures.
+		/// The dog house, unlocked, and the cat house, sold as <see cref="CatsUnlock"/>.
 		/// </summary>
-		private void CreateBuilding()
+		private void CreateBuildings()
 		{
-			var level0 = this.CreateUpgradeState("upgrade.dogs.0", 0, 0, true);
-			var level1 = this.CreateUpgradeState("upgrade.dogs.1", 1, 100, false);
-			this.UpgradeLevels = new[] { level0, level1 };
-
-			var graph = this.CreateAsset<BuildingStatemachine>("DogHouse");
-			graph.AddState(level0);
-			graph.AddState(level1);
-			graph.StartState = level0;
-			graph.AddTransition(this.CreateAsset<SerializedTransition>("Level0 -> Level1"), level0, level1);
-
-			this.Building = this.CreateAsset<BuildingSettings>("DogHouse")
-				.Set("id", "building.dogs")
-				.Set("animalType", AnimalType.Dog)
-				.Set("buildingName", "Building.Dogs")
-				.Set("description", "Building.Dogs.Description")
-				.Set("image", BlankSprite("DogHouse"))
-				.Set("animalTypeIcon", BlankSprite("DogIcon"))
-				.Set("isUnlocked", true)
-				.Set("foodItem", this.DogFood)
-				.Set("treatItem", this.Treat);
-			this.Building.Statemachine = graph;
-			this.Building.Enclosures.Add(this.CreateIdAsset<EnclosureSettings>("enclosure.dogs.0").Set("isUnlocked", true));
-			this.Building.Enclosures.Add(this.CreateIdAsset<EnclosureSettings>("enclosure.dogs.1").Set("isUnlocked", false));
+			this.Building = this.CreateBuilding(AnimalType.Dog, this.DogFood, null, out this.UpgradeLevels);
+			this.CatBuilding = this.CreateBuilding(AnimalType.Cat, this.CatFood, this.CatsUnlock, out _);
 		}
 
 		/// <summary>
@@ -402,6 +401,7 @@ namespace Example
 			}
 
 			Data.RegisterAsset(this.Building);
+			Data.RegisterAsset(this.CatBuilding);
 		}
 
 		#endregion
@@ -452,18 +452,69 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Creates an upgrade state of the building, named after its level.
+		/// Creates a mission in which <see cref="Owner"/> leaves the animal at the hotel, with ids
+		/// and loca ids after its animal type (e.g. "mission.dog", "Mission.Dog.Briefing").
 		/// </summary>
-		private UpgradeState CreateUpgradeState(string guid, int level, int costs, bool unlocked)
+		private MissionSettings CreateMission(AnimalSettings animal)
+		{
+			var mission = this.CreateIdAsset<MissionSettings>("mission." + animal.Type.ToString().ToLowerInvariant())
+				.Set("briefing", "Mission." + animal.Type + ".Briefing")
+				.Set("owner", this.Owner);
+			mission.Animals.Add(animal);
+			return mission;
+		}
+
+		/// <summary>
+		/// Creates the house of an animal type (e.g. "DogHouse", id "building.dogs"): two upgrade
+		/// levels (level 0 the start state and unlocked, level 1 for 100 credits) and two
+		/// enclosures (the first unlocked, the second locked). It is unlocked unless an in-app
+		/// product sells it.
+		/// </summary>
+		private BuildingSettings CreateBuilding(AnimalType animalType, ItemSettings foodItem, IAPItemSettings iapItem, out UpgradeState[] levels)
+		{
+			var name = animalType + "House";
+			var key = animalType + "s";
+			var id = key.ToLowerInvariant();
+			var level0 = this.CreateUpgradeState(key, 0, 0, true);
+			var level1 = this.CreateUpgradeState(key, 1, 100, false);
+			levels = new[] { level0, level1 };
+
+			var graph = this.CreateAsset<BuildingStatemachine>(name);
+			graph.AddState(level0);
+			graph.AddState(level1);
+			graph.StartState = level0;
+			graph.AddTransition(this.CreateAsset<SerializedTransition>("Level0 -> Level1"), level0, level1);
+
+			var building = this.CreateAsset<BuildingSettings>(name)
+				.Set("id", "building." + id)
+				.Set("animalType", animalType)
+				.Set("buildingName", "Building." + key)
+				.Set("description", "Building." + key + ".Description")
+				.Set("image", BlankSprite(name))
+				.Set("animalTypeIcon", BlankSprite(animalType + "Icon"))
+				.Set("isUnlocked", iapItem == null)
+				.Set("iapItem", iapItem)
+				.Set("foodItem", foodItem)
+				.Set("treatItem", this.Treat);
+			building.Statemachine = graph;
+			building.Enclosures.Add(this.CreateIdAsset<EnclosureSettings>("enclosure." + id + ".0").Set("isUnlocked", true));
+			building.Enclosures.Add(this.CreateIdAsset<EnclosureSettings>("enclosure." + id + ".1").Set("isUnlocked", false));
+			return building;
+		}
+
+		/// <summary>
+		/// Creates an upgrade state of a house (its key e.g. "Dogs"), named after its level.
+		/// </summary>
+		private UpgradeState CreateUpgradeState(string key, int level, int costs, bool unlocked)
 		{
 			return this.CreateAsset<UpgradeState>("Level" + level)
-				.Set("guid", guid)
+				.Set("guid", "upgrade." + key.ToLowerInvariant() + "." + level)
 				.Set("level", level)
 				.Set("costs", costs)
 				.Set("unlocked", unlocked)
-				.Set("upgradeName", "Upgrade.Dogs.Level" + level)
-				.Set("upgradeDescription", "Upgrade.Dogs.Level" + level + ".Description")
-				.Set("image", BlankSprite("Upgrade.Dogs.Level" + level));
+				.Set("upgradeName", "Upgrade." + key + ".Level" + level)
+				.Set("upgradeDescription", "Upgrade." + key + ".Level" + level + ".Description")
+				.Set("image", BlankSprite("Upgrade." + key + ".Level" + level));
 		}
 
 		/// <summary>

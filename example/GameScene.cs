@@ -20,11 +20,11 @@ namespace Example
 	/// <summary>
 	/// The game's scene, as its scene file would hold it: the main camera, the platform services,
 	/// the user interface (the MenuManager with the menus and every dialog, and the shutter) and
-	/// the world (the dog house with its two enclosures). <see cref="Build"/> creates it the way
-	/// the engine loads a scene: every serialized field is set before Awake, the objects run Awake
-	/// and OnEnable as they become active, and the objects that start hidden (the HUD, the other
-	/// menus, the dialogs, the shutter's mask) are active once at load, so that their singletons
-	/// register, and then hidden. The fields are handles for the console and the tests.
+	/// the world (the dog house and the cat house, each with its two enclosures).
+	/// <see cref="Build"/> creates it the way the engine loads a scene: every serialized field is
+	/// set before Awake, the objects run Awake and OnEnable as they become active, and the objects
+	/// that start hidden (the HUD, the other menus, the dialogs, the shutter's mask) are active
+	/// once at load, so that their singletons register, and then hidden. The fields are handles for the console and the tests.
 	/// </summary>
 	public sealed class GameScene
 	{
@@ -135,6 +135,16 @@ namespace Example
 		/// </summary>
 		public Enclosure[] Enclosures;
 
+		/// <summary>
+		/// The cat house, locked until the cats are bought.
+		/// </summary>
+		public DefaultBuilding CatBuilding;
+
+		/// <summary>
+		/// The enclosures of the cat house, "Enclosure1" and "Enclosure2" below it.
+		/// </summary>
+		public Enclosure[] CatEnclosures;
+
 		#endregion
 
 		#region Static Methods
@@ -189,13 +199,8 @@ namespace Example
 			scene.ShutterMask = BuildShutterMask(ui);
 
 			var world = Root("World");
-			scene.Building = Child<DefaultBuilding>(world, "DogHouse").Set("settings", data.Building);
-			scene.Enclosures = new Enclosure[data.Building.Enclosures.Count];
-			for (int i = 0; i < scene.Enclosures.Length; i++)
-			{
-				scene.Enclosures[i] = BuildEnclosure(scene.Building.gameObject, "Enclosure" + (i + 1),
-					data.Building.Enclosures[i], new Vector3(i * 10f, 0f, 0f));
-			}
+			scene.Building = BuildBuilding(world, data.Building, Vector3.zero, out scene.Enclosures);
+			scene.CatBuilding = BuildBuilding(world, data.CatBuilding, new Vector3(0f, 0f, 30f), out scene.CatEnclosures);
 
 			// Made last, so that they are destroyed last when the scene goes: the menus use them
 			// in OnDisable.
@@ -526,6 +531,24 @@ namespace Example
 		#endregion
 
 		#region World
+
+		/// <summary>
+		/// A building named after its settings' asset (e.g. "DogHouse"), with one enclosure per
+		/// enclosure of the settings, "Enclosure1" and so on, side by side.
+		/// </summary>
+		private static DefaultBuilding BuildBuilding(GameObject world, BuildingSettings settings, Vector3 position, out Enclosure[] enclosures)
+		{
+			var building = Child<DefaultBuilding>(world, settings.name).Set("settings", settings);
+			building.transform.localPosition = position;
+			enclosures = new Enclosure[settings.Enclosures.Count];
+			for (int i = 0; i < enclosures.Length; i++)
+			{
+				enclosures[i] = BuildEnclosure(building.gameObject, "Enclosure" + (i + 1),
+					settings.Enclosures[i], new Vector3(i * 10f, 0f, 0f));
+			}
+
+			return building;
+		}
 
 		/// <summary>
 		/// An enclosure of the building: tappable (a collider), with its food and water bowls (one

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Example;
-using PetHotel.GameLogic.Animals;
 using PetHotel.GameLogic.Player;
 using PetHotel.Platform.IAP;
 using PetHotel.UI.Menus.HUD;
@@ -216,16 +215,20 @@ namespace Tests.UI
 		[Fact]
 		public void ClosingTheShop_OffersMissionsForTheNewAnimalTypes()
 		{
-			Player.Record.NewAnimalTypes.Enqueue(AnimalType.Dog);
+			var cats = scene.CatBuilding.Controller.Record;
+			Assert.False(cats.IsUnlocked);
 			Tap("IAPButton");
+			IAPManager.Instance.RecordPurchase(data.CatsUnlock.Id);
+			Assert.True(cats.IsUnlocked);
 			Assert.False(scene.MissionStartDialog.gameObject.activeSelf);
 			Tap("CloseButton");
 			Assert.True(scene.MissionStartDialog.gameObject.activeSelf);
-			Assert.Equal("Mission.Dog.Briefing", TextOf("BriefingTextLabel"));
+			Assert.Equal("Mission.Cat.Briefing", TextOf("BriefingTextLabel"));
 
 			Tap("AcceptButton");
 			Assert.False(scene.MissionStartDialog.gameObject.activeSelf);
-			Assert.False(scene.Enclosures[0].Record.IsEmpty);
+			Assert.False(scene.CatEnclosures[0].Record.IsEmpty);
+			Assert.True(scene.Enclosures[0].Record.IsEmpty);
 			Assert.Empty(Player.Record.NewAnimalTypes);
 		}
 

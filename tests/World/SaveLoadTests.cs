@@ -37,7 +37,7 @@ namespace Tests.World
 			Assert.Equal(2, record.Days);
 			Assert.Equal(1, player.GetNumberOfItems(data.Toy));
 			building = scene.Building.Controller.Record;
-			Assert.Single(record.Buildings);
+			Assert.Equal(2, record.Buildings.Count);
 			Assert.Equal(1, building.GetCurrentLevel());
 			var first = scene.Enclosures[0].Record;
 			Assert.True(first.IsDirty);

@@ -7,13 +7,15 @@ using PetHotel.GameLogic.Items;
 using PetHotel.GameLogic.Quests;
 using PetHotel.GameLogic.Quests.Goals;
 using PetHotel.GameLogic.Quests.Records;
+using PetHotel.Platform.IAP;
 using UnityEngine;
 
 namespace PetHotel.GameLogic.Player
 {
     /// <summary>
     /// The player on this device. Load reads the save file under Application.persistentDataPath
-    /// (or starts a new game) and starts the quests; Shutdown saves.
+    /// (or starts a new game) and starts the quests; Shutdown saves. In between, purchases the
+    /// store reports unlock the buildings sold with them.
     /// </summary>
     public sealed class LocalPlayer : Singleton<LocalPlayer>, IPlayer
     {
@@ -58,8 +60,8 @@ namespace PetHotel.GameLogic.Player
         #region Methods
 
         /// <summary>
-        /// Loads the save game or creates a new one, starts the quests and sends
-        /// PlayerInitializedEvent.
+        /// Loads the save game or creates a new one, starts the quests, listens to the store's
+        /// purchases and sends PlayerInitializedEvent.
         /// </summary>
         public void Load()
         {
@@ -93,11 +95,17 @@ namespace PetHotel.GameLogic.Player
                 QuestManager.StartAllQuestChains(this);
             }
 
+            if (IAPManager.Instance)
+            {
+                IAPManager.Instance.OnPurchaseFinished += HandlePurchaseFinished;
+            }
+
             Singleton<EventSystem>.Instance.SendEvent<PlayerInitializedEvent>(e => { });
         }
 
         /// <summary>
-        /// Stops the quests and saves; the record stays readable afterwards.
+        /// Stops the quests and the store listening and saves; the record stays readable
+        /// afterwards.
         /// </summary>
         public void Shutdown()
         {
@@ -107,6 +115,10 @@ namespace PetHotel.GameLogic.Player
             }
 
             QuestManager.Shutdown();
+            if (IAPManager.Instance)
+            {
+                IAPManager.Instance.OnPurchaseFinished -= HandlePurchaseFinished;
+            }
             IsInitialized = false;
 
             Directory.CreateDirectory(Path.GetDirectoryName(SavePath));
@@ -184,6 +196,23 @@ namespace PetHotel.GameLogic.Player
             QuestManager.AddQuest(quest);
             Singleton<EventSystem>.Instance.SendEvent<QuestStarted>(e => e.Quest = quest);
             return true;
+        }
+
+        /// <summary>
+        /// A successful purchase unlocks each of the player's locked buildings sold with the sku
+        /// (BuildingUnlockEvent) and queues its animal type for its first missions.
+        /// </summary>
+        void HandlePurchaseFinished(bool success, string sku, bool restored)
+        {
+            foreach (var building in Record.Buildings)
+            {
+                var item = building.Settings ? building.Settings.IAPItem : null;
+                if (success && !building.IsUnlocked && item && item.Id == sku)
+                {
+                    building.IsUnlocked = true;
+                    Record.NewAnimalTypes.Enqueue(building.Settings.AnimalType);
+                }
+            }
         }
 
         #endregion
