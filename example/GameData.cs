@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using elbeRo;
 using elbeRo.Database;
 using elbeRo.Statemachine;
 using PetHotel.GameLogic;
@@ -32,6 +33,12 @@ namespace Example
 		/// The game settings, loadable as the resource "GameSettings".
 		/// </summary>
 		public GameSettings Settings;
+
+		/// <summary>
+		/// The keyed player settings (the Twitter key and secret), loadable as the resource
+		/// "RuntimePlayerSettings".
+		/// </summary>
+		public RuntimePlayerSettings PlayerSettings;
 
 		/// <summary>
 		/// The item database: <see cref="Coin"/>, <see cref="CoinBag"/>, <see cref="DogFood"/>,
@@ -173,7 +180,8 @@ namespace Example
 
 		/// <summary>
 		/// Destroys the data made before, if any, then makes every asset and registers the
-		/// settings as the resource "GameSettings" and the databases and the buildings with
+		/// settings as the resources "GameSettings" and "RuntimePlayerSettings" and the databases
+		/// and the buildings with
 		/// <see cref="Data"/>. Works again after Host.Reset().
 		/// </summary>
 		public static GameData Create()
@@ -352,7 +360,7 @@ namespace Example
 
 		/// <summary>
 		/// The game settings: daily reward, reward and debriefing tables, satisfaction icons and the
-		/// weighted collectibles.
+		/// weighted collectibles; and the keyed player settings.
 		/// </summary>
 		private void CreateSettings()
 		{
@@ -385,16 +393,21 @@ namespace Example
 					new WeightedRandomItemSettings(this.Treat, 1f),
 					new WeightedRandomItemSettings(this.Toy, 1f),
 				});
+
+			this.PlayerSettings = this.CreateAsset<RuntimePlayerSettings>("RuntimePlayerSettings")
+				.Set("keys", new[] { "twitterKey", "twitterSecret" })
+				.Set("values", new[] { "example-twitter-key", "example-twitter-secret" });
 		}
 
 		/// <summary>
-		/// Makes the settings loadable and the building findable; the databases registered
+		/// Makes the settings loadable and the buildings findable; the databases registered
 		/// themselves when they were created. A settings instance the game loaded before (an old
 		/// one, or the empty fallback) is destroyed so that the next use loads these settings.
 		/// </summary>
 		private void Register()
 		{
 			Host.RegisterResource("GameSettings", this.Settings);
+			Host.RegisterResource("RuntimePlayerSettings", this.PlayerSettings);
 			if (GameSettings.Instance != this.Settings)
 			{
 				Object.DestroyImmediate(GameSettings.Instance);

@@ -31,7 +31,7 @@ namespace Example
 		#region Fields
 
 		/// <summary>
-		/// The object of the platform services: achievements, store and ads.
+		/// The object of the platform services: achievements, store, ads and network reachability.
 		/// </summary>
 		public GameObject Services;
 
@@ -208,6 +208,8 @@ namespace Example
 			scene.Services.AddComponent<AchievementsManager>();
 			scene.Services.AddComponent<IAPManager>();
 			scene.Services.AddComponent<SupersonicManager>();
+			// Pings go to this machine, never to the component's default outside address.
+			scene.Services.AddComponent<DetectNetworkReachability>().Set("pingAddress", "127.0.0.1");
 
 			// Load: the services first, as the menus use them in Awake; then the user interface,
 			// whose hidden parts are hidden once they have registered; then the world.

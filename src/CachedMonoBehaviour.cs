@@ -56,7 +56,7 @@ public class CachedMonoBehaviour : MonoBehaviour
 	{
 	}
 
-	private void OnApplicationQuit()
+	protected virtual void OnApplicationQuit()
 	{
 		IsApplicationShuttingDown = true;
 	}

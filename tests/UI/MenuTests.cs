@@ -146,6 +146,20 @@ namespace Tests.UI
 		}
 
 		[Fact]
+		public void GoingToTheBackground_SavesTheGameForTheNextStart()
+		{
+			Tap("CycleDayButton");
+			Host.Pause(true);
+
+			// A new start with the same save folder.
+			Host.Reset();
+			Host.SetPersistentDataPath(dataPath);
+			GameScene.Build(GameData.Create());
+			Tap("PlayButton");
+			Assert.Equal("2", TextOf("DaysText"));
+		}
+
+		[Fact]
 		public void DailySpin_OpensOnlyOnceTheNextSpinTimeHasPassed()
 		{
 			Player.Record.NextSpinTime = DateTime.Now.AddMinutes(5);

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using elbeRo.Statemachine;
 using PetHotel.Events.World;
 using PetHotel.GameLogic.Player;
 using PetHotel.GameLogic.World.Buildings;
 using PetHotel.GameLogic.World.Buildings.Statemachine;
+using UnityEngine;
 using Xunit;
 
 namespace Tests.World
@@ -43,6 +45,37 @@ namespace Tests.World
 
 			Assert.Equal(1, building.GetCurrentLevel());
 			Assert.Equal(UpgradeError.AlreadyUnlocked, player.CanUpgradeBuilding(building, level1));
+		}
+
+		/// <summary>Logs the name of each state it is entered in.</summary>
+		public class EnterLog : SerializedAction
+		{
+			public static readonly List<string> Entered = new List<string>();
+
+			public override void OnStateEnter() => Entered.Add(parent.name);
+		}
+
+		[Fact]
+		public void TheRuntimeState_FollowsTheLevelAfterLoadAndLevelUp_EnteringEachOnce()
+		{
+			EnterLog.Entered.Clear();
+			foreach (var level in data.UpgradeLevels)
+				level.AddAction(ScriptableObject.CreateInstance<EnterLog>());
+			var building = LoadBuilding();
+			Run(0.1f);
+			Assert.Equal(new[] { "Level0" }, EnterLog.Entered);
+
+			building.TryGetUpgradeStateRecord(building.GetUpgradeState(1), out var record);
+			building.UnlockUpgrade(record);
+			building.SetCurrentLevel(1);
+			Run(0.1f);
+			Assert.Equal(new[] { "Level0", "Level1" }, EnterLog.Entered);
+
+			EnterLog.Entered.Clear();
+			LocalPlayer.Instance.Shutdown();
+			LocalPlayer.Instance.Load();
+			Run(0.1f);
+			Assert.Equal(new[] { "Level1" }, EnterLog.Entered);
 		}
 
 		[Fact]

@@ -1,11 +1,13 @@
+// Stand-in for the engine's reflection rendering: drawing the reflections is the renderer's work,
+// which is not rebuilt here. It keeps the reflective objects for that renderer and draws nothing.
 using System.Collections.Generic;
 using UnityEngine;
 
 namespace elbeRo.Rendering
 {
 	/// <summary>
-	/// Camera effect that renders the registered reflective objects as reflections. Reflective
-	/// objects add themselves while enabled.
+	/// Camera effect that keeps the reflective objects the renderer draws as reflections.
+	/// Reflective objects add themselves while enabled.
 	/// </summary>
 	[AddComponentMenu("evdaTia/Rendering/ReflectionFx")]
 	public class ReflectionFx : MonoBehaviour

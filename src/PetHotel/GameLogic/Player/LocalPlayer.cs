@@ -14,7 +14,7 @@ namespace PetHotel.GameLogic.Player
 {
     /// <summary>
     /// The player on this device. Load reads the save file under Application.persistentDataPath
-    /// (or starts a new game) and starts the quests; Shutdown saves. In between, purchases the
+    /// (or starts a new game) and starts the quests; Save and Shutdown save. In between, purchases the
     /// store reports unlock the buildings sold with them.
     /// </summary>
     public sealed class LocalPlayer : Singleton<LocalPlayer>, IPlayer
@@ -119,7 +119,19 @@ namespace PetHotel.GameLogic.Player
             {
                 IAPManager.Instance.OnPurchaseFinished -= HandlePurchaseFinished;
             }
+            Save();
             IsInitialized = false;
+        }
+
+        /// <summary>
+        /// Writes the record to the save file. Does nothing before Load.
+        /// </summary>
+        public void Save()
+        {
+            if (!IsInitialized)
+            {
+                return;
+            }
 
             Directory.CreateDirectory(Path.GetDirectoryName(SavePath));
             using (var stream = File.Create(SavePath))

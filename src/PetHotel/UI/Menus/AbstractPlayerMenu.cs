@@ -294,6 +294,26 @@ namespace PetHotel.UI.Menus
             this.UpdateAllProperties();
         }
 
+        /// <summary>
+        /// Saves the player when the application goes to the background while the menu shows.
+        /// </summary>
+        private void OnApplicationPause(bool paused)
+        {
+            if (paused)
+            {
+                LocalPlayer.Instance.Save();
+            }
+        }
+
+        /// <summary>
+        /// Saves the player when the application quits while the menu shows.
+        /// </summary>
+        protected override void OnApplicationQuit()
+        {
+            base.OnApplicationQuit();
+            LocalPlayer.Instance.Save();
+        }
+
         #region Player Record Event Handler
 
         /// <summary>

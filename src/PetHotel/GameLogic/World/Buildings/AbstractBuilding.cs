@@ -37,14 +37,6 @@ namespace PetHotel.GameLogic.World.Buildings
 			}
 		}
 
-		private void Update()
-		{
-			if (Controller)
-			{
-				Controller.Runtime.Update();
-			}
-		}
-
 		/// <summary>
 		/// A newly loaded player replaces the controller of the previous one.
 		/// </summary>

@@ -27,13 +27,14 @@ namespace PetHotel.GameLogic.World.Buildings
 			record.Controller = this;
 
 			runtime = new BuildingRuntime(record.Settings);
-			runtime.Start();
-			// A level without an upgrade state leaves the runtime in its start state.
+			// The runtime starts in the saved level's state, so only that state is entered; a
+			// level without an upgrade state leaves the graph's start state.
 			UpgradeState state = record.GetUpgradeState(record.GetCurrentLevel());
 			if (state)
 			{
-				runtime.SetState(state);
+				runtime.Statemachine.StartState = state;
 			}
+			runtime.Start();
 
 			foreach (Enclosure enclosure in building.GetComponentsInChildren<Enclosure>(true))
 			{

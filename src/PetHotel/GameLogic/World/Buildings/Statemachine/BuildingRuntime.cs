@@ -4,7 +4,8 @@ namespace PetHotel.GameLogic.World.Buildings.Statemachine
 {
 	/// <summary>
 	/// Runs a runtime copy of a building's settings; its current state is the building's
-	/// current upgrade level, set through SetState.
+	/// current upgrade level, set through SetState. It is not updated each frame, so the
+	/// transitions between the levels only describe the upgrade path and are never taken.
 	/// </summary>
 	public sealed class BuildingRuntime : StatemachineRuntime
 	{
