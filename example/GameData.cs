@@ -83,7 +83,8 @@ namespace Example
 
 		/// <summary>
 		/// The quest chains, by their index: 0, the care chain (three quests, cycling); 1, the
-		/// hotel chain (one upgrade quest). Their goals cover all eight goal types.
+		/// hotel chain (one upgrade quest). Their goals cover all eight goal types, and each goal
+		/// is one the game reports, the care chain's for the cats a purchase brings.
 		/// </summary>
 		public QuestChain[] Chains;
 
@@ -330,7 +331,9 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Two quest chains whose goals cover the eight goal types.
+		/// Two quest chains whose goals cover the eight goal types. The care chain can be played
+		/// with one stay of cats: a first day, then taking the guests in and caring for them, then
+		/// their happy leave.
 		/// </summary>
 		private void CreateQuests()
 		{
@@ -338,23 +341,24 @@ namespace Example
 			this.Chains = new[] { this.CreateChain("chain.care", true), this.CreateChain("chain.hotel", false) };
 			this.Quests.Set("questChains", this.Chains);
 
-			var firstDay = this.CreateQuest(0, "quest.firstday", "Quest.FirstDay", 20, new ItemSettings[0],
+			var firstDay = this.CreateQuest(0, "quest.firstday", "Quest.FirstDay", 20, new[] { this.CatFood },
 				this.CreateGoal<PlayerGoal>("goal.firstday.day", 1).Set("trigger", PlayerGoal.TriggerType.DayCycle),
 				this.CreateGoal<CollectibleGoal>("goal.firstday.coin", 1).Set("items", new List<ItemSettings> { this.Coin }));
 
-			var feeding = this.CreateQuest(0, "quest.feeding", "Quest.Feeding", 0, new[] { this.Treat },
-				this.CreateGoal<EnclosureGoal>("goal.feeding.food", 2).Set("type", AnimalType.Dog).Set("trigger", "food"),
-				this.CreateGoal<InteractionGoal>("goal.feeding.bowl", 1).Set("type", AnimalType.Dog).Set("objectName", new List<string> { "Bowl" }));
+			var guests = this.CreateQuest(0, "quest.guests", "Quest.Guests", 0, new[] { this.Treat },
+				this.CreateGoal<MissionGoal>("goal.guests.accept", 1).Set("type", AnimalType.Cat).Set("trigger", "accept"),
+				this.CreateGoal<EnclosureGoal>("goal.guests.food", 1).Set("type", AnimalType.Cat).Set("trigger", "food"),
+				this.CreateGoal<InteractionGoal>("goal.guests.toy", 1).Set("type", AnimalType.Cat).Set("objectName", new List<string> { "Toy" }));
 
-			var guests = this.CreateQuest(0, "quest.guests", "Quest.HappyGuests", 50, new ItemSettings[0],
-				this.CreateGoal<MissionGoal>("goal.guests.accept", 1).Set("type", AnimalType.Dog).Set("trigger", "accept"),
-				this.CreateGoal<MinigameGoal>("goal.guests.minigame", 1).Set("type", AnimalType.Dog).Set("minigame", this.EnclosureMinigame),
-				this.CreateGoal<SatisfactionGoal>("goal.guests.satisfied", 1).Set("satisfaction", 3));
+			var happyGuests = this.CreateQuest(0, "quest.happyguests", "Quest.HappyGuests", 50, new ItemSettings[0],
+				this.CreateGoal<MinigameGoal>("goal.happyguests.minigame", 1).Set("type", AnimalType.Cat).Set("minigame", this.EnclosureMinigame),
+				this.CreateGoal<MissionGoal>("goal.happyguests.finish", 1).Set("type", AnimalType.Cat).Set("trigger", "finish"),
+				this.CreateGoal<SatisfactionGoal>("goal.happyguests.satisfied", 1).Set("satisfaction", 3));
 
 			var upgrade = this.CreateQuest(1, "quest.upgrade", "Quest.Upgrade", 100, new[] { this.Toy },
 				this.CreateGoal<UpgradeGoal>("goal.upgrade.dogs", 1).Set("type", AnimalType.Dog).Set("targetLevel", 1));
 
-			this.Chains[0].Set("quests", new List<QuestSettings> { firstDay, feeding, guests });
+			this.Chains[0].Set("quests", new List<QuestSettings> { firstDay, guests, happyGuests });
 			this.Chains[1].Set("quests", new List<QuestSettings> { upgrade });
 		}
 

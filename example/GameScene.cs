@@ -234,13 +234,24 @@ namespace Example
 
 		/// <summary>
 		/// Returns the first GameObject, in creation order, that is active in the hierarchy and
-		/// has the name (a copy's "(Clone)" suffix ignored); null when there is none.
+		/// has the name (a copy's "(Clone)" suffix ignored); null when there is none. The name may
+		/// be preceded by the names of its parents, separated by '/', e.g.
+		/// "CatHouse/Enclosure1/FoodBowl".
 		/// </summary>
 		public static GameObject Find(string name)
 		{
+			var names = name.Split('/');
 			foreach (var transform in Object.FindObjectsOfType<Transform>())
 			{
-				if (transform.name == name || transform.name == name + "(Clone)")
+				var t = transform;
+				int i = names.Length - 1;
+				while (i >= 0 && t != null && (t.name == names[i] || t.name == names[i] + "(Clone)"))
+				{
+					t = t.parent;
+					i--;
+				}
+
+				if (i < 0)
 				{
 					return transform.gameObject;
 				}
@@ -506,8 +517,12 @@ namespace Example
 		{
 			var dialog = Dialog<UIQuestsDialog>(parent, "QuestsDialog", true);
 			var rows = Child<GridLayoutGroup>(dialog.gameObject, "QuestLayoutGroup");
+			var row = Child<Text>(rows.gameObject, "QuestItem").gameObject;
+			Child<Text>(row, "DescriptionText");
+			Child<Text>(row, "ProgressText");
+			Child(row, "ClaimButton");
 			return dialog
-				.Set("questItemPrefab", Child<Text>(rows.gameObject, "QuestItem").gameObject)
+				.Set("questItemPrefab", row)
 				.Set("questLayoutGroup", rows);
 		}
 
@@ -535,12 +550,13 @@ namespace Example
 		#region World
 
 		/// <summary>
-		/// A building named after its settings' asset (e.g. "DogHouse"), with one enclosure per
-		/// enclosure of the settings, "Enclosure1" and so on, side by side.
+		/// A tappable building named after its settings' asset (e.g. "DogHouse"), with one
+		/// enclosure per enclosure of the settings, "Enclosure1" and so on, side by side.
 		/// </summary>
 		private static DefaultBuilding BuildBuilding(GameObject world, BuildingSettings settings, Vector3 position, out Enclosure[] enclosures)
 		{
 			var building = Child<DefaultBuilding>(world, settings.name).Set("settings", settings);
+			building.gameObject.AddComponent<Collider>();
 			building.transform.localPosition = position;
 			enclosures = new Enclosure[settings.Enclosures.Count];
 			for (int i = 0; i < enclosures.Length; i++)
@@ -553,9 +569,9 @@ namespace Example
 		}
 
 		/// <summary>
-		/// An enclosure of the building: tappable (a collider), with its food and water bowls (one
-		/// object per fill state), a toy to interact with, the dirt with its animator, the camera
-		/// point looking at it and two spawnpoints.
+		/// An enclosure of the building: tappable (a collider), with its tappable food and water
+		/// bowls (one object per fill state), toy and dirt (with its animator), the camera point
+		/// looking at it and two spawnpoints.
 		/// </summary>
 		private static Enclosure BuildEnclosure(GameObject building, string name, EnclosureSettings settings, Vector3 position)
 		{
@@ -567,6 +583,7 @@ namespace Example
 
 			var dirt = Child<Dirt>(go, "Dirt").gameObject;
 			dirt.AddComponent<Animator>();
+			dirt.AddComponent<Collider>();
 
 			var camera = Child<Camerapoint>(go, "EnclosureCamera");
 			camera.transform.localPosition = new Vector3(0f, 5f, -5f);
@@ -593,11 +610,13 @@ namespace Example
 		}
 
 		/// <summary>
-		/// A bowl with one object per fill state, named after the state, and a fill effect.
+		/// A tappable bowl with one object per fill state, named after the state, and a fill
+		/// effect.
 		/// </summary>
 		private static Bowl Bowl(GameObject enclosure, string name)
 		{
 			var bowl = Child<Bowl>(enclosure, name);
+			bowl.gameObject.AddComponent<Collider>();
 			var names = System.Enum.GetNames(typeof(BowlState));
 			var fillStates = new GameObject[names.Length];
 			for (int i = 0; i < names.Length; i++)

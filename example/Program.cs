@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Text;
 using elbeRo.UI.UGUI;
 using UnityEngine;
@@ -13,15 +14,16 @@ namespace Example
 	/// (or the first argument), builds the game data and the scene, runs frames and reads one
 	/// command a line from standard input:
 	/// <list type="bullet">
-	/// <item>tap NAME: taps the first active object with that name</item>
+	/// <item>tap NAME: taps the first active object with that name, which may be preceded by
+	/// its parents' names, e.g. "CatHouse/Enclosure1/FoodBowl"</item>
 	/// <item>escape: presses the back key</item>
 	/// <item>wait SECONDS: lets that much game time pass</item>
 	/// <item>set NAME VALUE: moves the slider with that name to the value</item>
 	/// <item>quit (or the end of the input): quits</item>
 	/// </list>
 	/// After each command, and once at start, it lets the screen settle and prints it: the
-	/// current menu, the open dialogs, the text of every active Text and slider, and the buttons
-	/// that take a tap.
+	/// current menu, the open dialogs, the text of every active Text and slider, the guests,
+	/// bowls and dirt of each enclosure in use, and the buttons that take a tap.
 	/// </summary>
 	public static class Program
 	{
@@ -148,7 +150,8 @@ namespace Example
 		}
 
 		/// <summary>
-		/// Prints what the screen shows, in the order of the user interface's hierarchy.
+		/// Prints what the screen shows, in the order of the user interface's hierarchy, then the
+		/// enclosures in use.
 		/// </summary>
 		private static void Print(GameScene scene)
 		{
@@ -180,6 +183,19 @@ namespace Example
 			{
 				screen.Append("   ").Append(slider.name).Append(": ")
 					.AppendLine(slider.value.ToString("0.00", CultureInfo.InvariantCulture));
+			}
+
+			// The world: each enclosure the player can use, with its guests, bowls and dirt.
+			foreach (var enclosure in scene.Enclosures.Concat(scene.CatEnclosures))
+			{
+				var record = enclosure.Record;
+				if (record != null && record.IsUnlocked && enclosure.Building.Controller.Record.IsUnlocked)
+				{
+					screen.Append("   ").Append(enclosure.Building.name).Append('/').Append(enclosure.name)
+						.Append(": ").Append(record.IsEmpty ? "no guests" : "guests of " + record.Mission.Id)
+						.Append(", food ").Append(record.FoodBowlState).Append(", water ").Append(record.WaterBowlState)
+						.AppendLine(record.IsDirty ? ", dirty" : ", clean");
+				}
 			}
 
 			screen.Append("   buttons:");

@@ -37,6 +37,23 @@ namespace UnityEngine
 			return this.children[index];
 		}
 
+		/// <summary>
+		/// The child with the name, or the descendant at a path of names separated by '/'; null if there is none.
+		/// </summary>
+		public Transform Find(string n)
+		{
+			var found = this;
+			foreach (var name in n.Split('/'))
+			{
+				found = found.children.Find(child => child.name == name);
+				if (found == null)
+				{
+					return null;
+				}
+			}
+			return found;
+		}
+
 		public void SetParent(Transform parent)
 		{
 			this.SetParent(parent, true);

@@ -12,18 +12,19 @@ namespace Tests.Quests
 	public class ItemTests : GameTest
 	{
 		[Fact]
-		public void AddedItemsAreStockedAsTheirTargetAndKeepTheirIconAfterLoading()
+		public void CoinsAddCreditsAndOtherItemsAreStockedWithTheirIconAfterLoading()
 		{
 			Player.Load();
 			Player.AddItem(data.CoinBag);
 			Player.AddItem(data.Coin);
 			Player.AddItem(data.Toy);
-			Assert.Equal(11, Player.GetNumberOfItems(data.CoinBag));
+			// The coin bag holds ten coins of one.
+			Assert.Equal(11, Player.Record.Credits);
 
 			Player.Shutdown();
 			Player.Load();
-			Assert.Equal(new[] { ("item.coin", 11), ("item.toy", 1) }, Player.Record.Items.Select(i => (i.ItemSettingsId, i.Count)));
-			Assert.Same(data.Coin.Image, Player.Record.Items[0].Icon);
+			Assert.Equal(new[] { ("item.toy", 1) }, Player.Record.Items.Select(i => (i.ItemSettingsId, i.Count)));
+			Assert.Same(data.Toy.Image, Player.Record.Items[0].Icon);
 		}
 
 		[Fact]

@@ -41,7 +41,7 @@ namespace Tests.Quests
 			{
 				Player.AcceptQuest(new QuestRecord(quest));
 			}
-			var goal = data.Quests.Items.SelectMany(q => q.Goals).Single(g => g.GetType() == goalType);
+			var goal = data.Quests.Items.SelectMany(q => q.Goals).First(g => g.GetType() == goalType);
 			var building = new BuildingRecord(data.Building);
 			var enclosure = building.LoadOrCreateEnclosure(data.Building.Enclosures[0]);
 			events.Clear();
@@ -70,7 +70,7 @@ namespace Tests.Quests
 		/// </summary>
 		QuestProgress Progress(AbstractQuestGoal goal, bool match, BuildingRecord building, EnclosureRecord enclosure)
 		{
-			var type = match ? AnimalType.Dog : AnimalType.Cat;
+			var type = match ? AnimalType.Cat : AnimalType.Dog;
 			switch (goal)
 			{
 				case PlayerGoal _:
@@ -80,9 +80,9 @@ namespace Tests.Quests
 				case EnclosureGoal _:
 					return QuestProgress.Create<EnclosureGoal>(1).AddParameter("trigger", "food").AddParameter("type", type);
 				case InteractionGoal _:
-					return QuestProgress.Create<InteractionGoal>(1).AddParameter("name", match ? "Bowl" : "Door").AddParameter("type", AnimalType.Dog);
+					return QuestProgress.Create<InteractionGoal>(1).AddParameter("name", match ? "Toy" : "Door").AddParameter("type", AnimalType.Cat);
 				case MissionGoal _:
-					return QuestProgress.Create<MissionGoal>(1).AddParameter("trigger", match ? "accept" : "deny").AddParameter("type", AnimalType.Dog);
+					return QuestProgress.Create<MissionGoal>(1).AddParameter("trigger", match ? "accept" : "deny").AddParameter("type", AnimalType.Cat);
 				case MinigameGoal _:
 					return QuestProgress.Create<MinigameGoal>(1).AddParameter("minigame", data.EnclosureMinigame).AddParameter("type", type);
 				case SatisfactionGoal _:
@@ -115,11 +115,11 @@ namespace Tests.Quests
 
 		[Theory]
 		[InlineData(AnimalType.Dog, 1, "quest.upgrade")]
-		[InlineData(AnimalType.Cat, 1, "quest.feeding")]
+		[InlineData(AnimalType.Cat, 1, "quest.guests")]
 		[InlineData((AnimalType)0, 0, "quest.upgrade")]
 		public void NextQuestSkipsQuestsWithInvalidGoals(AnimalType type, int targetLevel, string expected)
 		{
-			// The care chain becomes: first day, upgrade, feeding. The player owns the dog house at level 0.
+			// The care chain becomes: first day, upgrade, guests. The player owns the dog house at level 0.
 			var care = data.Chains[0];
 			var upgrade = data.Chains[1][0];
 			upgrade.Goals[0].Set("type", type).Set("targetLevel", targetLevel);

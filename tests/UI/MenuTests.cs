@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using Example;
+using PetHotel.GameLogic.Items;
 using PetHotel.GameLogic.Player;
 using PetHotel.Platform.IAP;
 using PetHotel.UI.Menus.HUD;
@@ -174,11 +175,13 @@ namespace Tests.UI
 			Assert.True(Shown("DailySpinEffect"));
 			Assert.True(scene.DailySpinDialog.gameObject.activeSelf);
 
+			// The wheel gives a coin, which is paid as a credit.
+			data.Settings.Set("collectibles", new List<WeightedRandomItemSettings> { new WeightedRandomItemSettings(data.Coin, 1f) });
 			Tap("SpinButton");
-			Assert.Single(Player.Record.Items);
+			Assert.Equal(1, Player.Record.Credits);
 			Assert.True(Shown("RewardNameText"));
 			Assert.False(Shown("SpinButton"));
-			Assert.True(Player.Record.NextSpinTime > DateTime.Now.AddHours(23));
+			Assert.Matches("^0[12]:[0-5][0-9]$", TextOf("DailySpinTimerText"));
 		}
 
 		[Fact]
@@ -213,8 +216,26 @@ namespace Tests.UI
 			Assert.True(Shown("NewQuestIndicator"));
 			Tap("QuestButton");
 			Assert.True(scene.QuestsDialog.gameObject.activeSelf);
-			Assert.Equal(Player.Record.Quests.Count, scene.QuestsDialog.GetComponentsInChildren<Text>(false).Length);
+			Assert.Equal(Player.Record.Quests.Count, Array.FindAll(scene.QuestsDialog.GetComponentsInChildren<Text>(false), t => t.name == "ProgressText").Length);
 			Assert.False(Shown("NewQuestIndicator"));
+		}
+
+		[Fact]
+		public void ClaimingASucceededQuest_PaysItAndStartsTheNextOfItsChain()
+		{
+			Tap("CycleDayButton");
+			Player.AddItem(data.Coin);
+			Tap("QuestButton");
+			Assert.Equal("1/1 1/1", TextOf("ProgressText"));
+			Tap("ClaimButton");
+
+			// The day's 10, the coin's 1 and the quest's 20; the quest's cat food shows on the HUD.
+			Assert.Equal(31, Player.Record.Credits);
+			Assert.Equal(1, Player.GetNumberOfItems(data.CatFood));
+			Assert.Equal("x1", TextOf("FoodNumberText"));
+			Assert.Equal(new[] { "quest.upgrade", "quest.guests" }, Player.Record.Quests.ConvertAll(q => q.Settings.Id));
+			Assert.False(Shown("ClaimButton"));
+			Assert.False(Shown("QuestSucceededIndicator"));
 		}
 
 		[Fact]

@@ -4,6 +4,7 @@ using elbeRo.Database;
 using PetHotel.Events.Player;
 using PetHotel.Events.Quests;
 using PetHotel.GameLogic.Items;
+using PetHotel.GameLogic.Missions;
 using PetHotel.GameLogic.Quests;
 using PetHotel.GameLogic.Quests.Goals;
 using PetHotel.GameLogic.Quests.Records;
@@ -142,8 +143,8 @@ namespace PetHotel.GameLogic.Player
 
         /// <summary>
         /// Starts the next day: the day count goes up, the daily reward is paid (one
-        /// PlayerRecordEvent names both) and PlayerGoal progress (DayCycle) is reported. Does
-        /// nothing before Load.
+        /// PlayerRecordEvent names both), PlayerGoal progress (DayCycle) is reported and, from
+        /// the next frame, the running missions end. Does nothing before Load.
         /// </summary>
         public void TryCycleDay()
         {
@@ -152,6 +153,7 @@ namespace PetHotel.GameLogic.Player
                 Record.Change(GameSettings.RewardPerDay, 1);
                 QuestManager.ReportQuestProgress(QuestProgress.Create<PlayerGoal>(1)
                     .AddParameter("trigger", PlayerGoal.TriggerType.DayCycle));
+                Coroutine.Create(Singleton<MissionManager>.Instance.FinishMissions(this));
             }
         }
 
@@ -174,14 +176,20 @@ namespace PetHotel.GameLogic.Player
         }
 
         /// <summary>
-        /// Adds the item's count to the player's stock (a reference item is stored as its target)
-        /// and reports CollectibleGoal progress with the "item".
+        /// Collects the item and reports CollectibleGoal progress with the "item". A coin
+        /// (CoinComponent) adds its count to the credits, a reference item its target's count
+        /// times its own; any other item goes to the player's stock (a reference item is stored as
+        /// its target). Returns the record of what was collected.
         /// </summary>
-        public void AddItem(ItemSettings item)
+        public ItemRecord AddItem(ItemSettings item)
         {
             var added = new ItemRecord(item);
             var owned = Record.Items.Find(r => r.ItemSettingsId == added.ItemSettingsId);
-            if (owned != null)
+            if (item.GetComponent<CoinComponent>())
+            {
+                Record.Credits += item.Type == ItemType.Reference && item.Reference ? item.Reference.Count * item.Count : item.Count;
+            }
+            else if (owned != null)
             {
                 owned.Count += added.Count;
             }
@@ -191,6 +199,28 @@ namespace PetHotel.GameLogic.Player
             }
 
             QuestManager.ReportQuestProgress(QuestProgress.Create<CollectibleGoal>(1).AddParameter("item", item));
+            return added;
+        }
+
+        /// <summary>
+        /// Takes one of the item from the player's stock (a reference item counts as its
+        /// target); false when the player has none.
+        /// </summary>
+        public bool TryUseItem(ItemSettings item)
+        {
+            var id = new ItemRecord(item).ItemSettingsId;
+            var owned = Record.Items.Find(r => r.ItemSettingsId == id);
+            if (owned == null)
+            {
+                return false;
+            }
+
+            if (--owned.Count <= 0)
+            {
+                Record.Items.Remove(owned);
+            }
+
+            return true;
         }
 
         /// <summary>

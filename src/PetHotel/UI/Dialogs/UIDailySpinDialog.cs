@@ -4,14 +4,18 @@ using elbeRo.Extensions;
 using elbeRo.UI.UGUI;
 using PetHotel.GameLogic;
 using PetHotel.GameLogic.Player;
+using PetHotel.GameLogic.Quests;
+using PetHotel.GameLogic.Quests.Goals;
+using PetHotel.UI.Menus.HUD;
 using UnityEngine;
 using UnityEngine.UI;
 
 namespace PetHotel.UI.Dialogs
 {
 	/// <summary>
-	/// The daily spin: once a day the spin button gives the player a random collectible and
-	/// sets the next spin a day ahead. The reward is shown until the dialog is closed.
+	/// The daily spin: the spin button gives the player a random collectible, shown on the HUD,
+	/// reports PlayerGoal progress (DailySpin) and sets the next spin GameSettings.DailySpinInterval
+	/// ahead. The reward is shown until the dialog is closed.
 	/// </summary>
 	[AddComponentMenu("PetHotel/UI/Dialogs/UI: DailySpin Dialog")]
 	public sealed class UIDailySpinDialog : AbstractDialog<UIDailySpinDialog>
@@ -49,15 +53,19 @@ namespace PetHotel.UI.Dialogs
 		{
 			var player = LocalPlayer.Instance;
 
-			// One spin a day, however often the button is clicked.
+			// One spin an interval, however often the button is clicked.
 			if (player.Record.NextSpinTime > DateTime.Now)
 			{
 				return;
 			}
 
 			var item = GameSettings.GetRandomItem();
-			player.AddItem(item);
-			player.Record.NextSpinTime = DateTime.Now.AddDays(1d);
+			var record = player.AddItem(item);
+			player.Record.NextSpinTime = DateTime.Now + GameSettings.DailySpinInterval;
+			UIHUDMenu.Instance.ShowItemCollect(item);
+			UIHUDMenu.Instance.HighlightCollect(record);
+			QuestManager.ReportQuestProgress(QuestProgress.Create<PlayerGoal>(1)
+				.AddParameter("trigger", PlayerGoal.TriggerType.DailySpin));
 
 			spinButton.SetActive(false);
 			rewardImage.gameObject.SetActive(true);

@@ -59,6 +59,15 @@ namespace PetHotel.GameLogic.Quests.Records
         }
 
         /// <summary>
+        /// The progress counted so far, at most the goal's value.
+        /// </summary>
+        [IgnoreDataMember]
+        public int Progress
+        {
+            get { return progress; }
+        }
+
+        /// <summary>
         /// The goal asset; not saved, so QuestRecord links it again after loading.
         /// </summary>
         [IgnoreDataMember]

@@ -1,16 +1,19 @@
 using elbeRo;
 using PetHotel.Events.Player;
 using PetHotel.GameLogic.Player;
+using PetHotel.UI.Dialogs;
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace PetHotel.GameLogic.World.Buildings
 {
 	/// <summary>
 	/// A building in the scene with its enclosures as children. Once the local player is
 	/// initialized it creates its controller from the player's record of its settings, creating
-	/// that record when the save has none.
+	/// that record when the save has none. A tap on the building, not on one of its enclosures,
+	/// opens the upgrade dialog for its record.
 	/// </summary>
-	public abstract class AbstractBuilding : CachedMonoBehaviour
+	public abstract class AbstractBuilding : CachedMonoBehaviour, IPointerClickHandler
 	{
 		[SerializeField]
 		[VerifyNotNull]
@@ -34,6 +37,14 @@ namespace PetHotel.GameLogic.World.Buildings
 			if (Controller != null)
 			{
 				Controller.Dispose();
+			}
+		}
+
+		public void OnPointerClick(PointerEventData eventData)
+		{
+			if (Controller)
+			{
+				UIUpgradeDialog.Instance.Show(Controller.Record);
 			}
 		}
 

@@ -1,12 +1,13 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace PetHotel.GameLogic.World.Buildings
 {
 	/// <summary>
-	/// Food or water bowl of an enclosure that shows how full it is.
+	/// Food or water bowl of an enclosure that shows how full it is; a tap fills it.
 	/// </summary>
 	[AddComponentMenu("PetHotel/GameLogic/World/Buildings/World: Bowl")]
-	public sealed class Bowl : CachedMonoBehaviour
+	public sealed class Bowl : CachedMonoBehaviour, IPointerClickHandler
 	{
 		/// <summary>
 		/// One object per fill state, indexed by the BowlState value; a missing entry shows
@@ -39,6 +40,15 @@ namespace PetHotel.GameLogic.World.Buildings
 				fillEffect.Play(true);
 			}
 			this.state = state;
+		}
+
+		public void OnPointerClick(PointerEventData eventData)
+		{
+			var enclosure = GetComponentInParent<Enclosure>();
+			if (enclosure.Controller)
+			{
+				enclosure.Controller.TryFillBowl(this);
+			}
 		}
 	}
 }

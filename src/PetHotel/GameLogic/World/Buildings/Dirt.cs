@@ -1,11 +1,13 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace PetHotel.GameLogic.World.Buildings
 {
 	/// <summary>
-	/// Dirt object inside an enclosure that shows highlight effects while it can be dragged onto.
+	/// Dirt object inside an enclosure that shows highlight effects while it can be dragged onto;
+	/// a tap cleans the enclosure.
 	/// </summary>
-	public class Dirt : CachedMonoBehaviour, IEnclosureDragTarget
+	public class Dirt : CachedMonoBehaviour, IEnclosureDragTarget, IPointerClickHandler
 	{
 		[Header("Highlight")]
 		[SerializeField]
@@ -35,6 +37,15 @@ namespace PetHotel.GameLogic.World.Buildings
 					GameObjectPool.ReturnToPool(highlightInstance);
 					highlightInstance = null;
 				}
+			}
+		}
+
+		public void OnPointerClick(PointerEventData eventData)
+		{
+			var enclosure = GetComponentInParent<Enclosure>();
+			if (enclosure.Controller)
+			{
+				enclosure.Controller.TryClean();
 			}
 		}
 	}

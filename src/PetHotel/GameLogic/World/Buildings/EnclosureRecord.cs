@@ -1,12 +1,15 @@
 using System;
 using System.Runtime.Serialization;
+using elbeRo.Database;
+using PetHotel.GameLogic.Missions;
 using UnityEngine;
 
 namespace PetHotel.GameLogic.World.Buildings
 {
 	/// <summary>
 	/// Persisted save state for one enclosure: which settings it belongs to, whether it is
-	/// unlocked, occupied and dirty, and how full its bowls are.
+	/// unlocked, which mission's animals stay in it, whether it is dirty, and how full its bowls
+	/// are.
 	/// </summary>
 	[DataContract]
 	[Serializable]
@@ -24,9 +27,12 @@ namespace PetHotel.GameLogic.World.Buildings
 		[DataMember]
 		private bool isUnlocked;
 
+		/// <summary>
+		/// The mission whose animals stay in the enclosure; none while it is empty.
+		/// </summary>
 		[SerializeField]
 		[DataMember]
-		private bool isEmpty = true;
+		private AssetRef<MissionSettings> mission;
 
 		[SerializeField]
 		[DataMember]
@@ -39,6 +45,10 @@ namespace PetHotel.GameLogic.World.Buildings
 		[SerializeField]
 		[DataMember]
 		private BowlState waterBowlState;
+
+		[NonSerialized]
+		[IgnoreDataMember]
+		private EnclosureController controller;
 
 		/// <summary>
 		/// A new enclosure gets a fresh guid, starts empty and clean with empty bowls, and is
@@ -76,8 +86,27 @@ namespace PetHotel.GameLogic.World.Buildings
 		[IgnoreDataMember]
 		public bool IsEmpty
 		{
-			get { return isEmpty; }
-			set { isEmpty = value; }
+			get { return !Mission; }
+		}
+
+		/// <summary>
+		/// The accepted mission whose animals live in the enclosure; null while it is empty.
+		/// </summary>
+		[IgnoreDataMember]
+		public MissionSettings Mission
+		{
+			get { return mission; }
+			set { mission = value; }
+		}
+
+		/// <summary>
+		/// The controller of the enclosure in the scene; not saved, null while none is loaded.
+		/// </summary>
+		[IgnoreDataMember]
+		public EnclosureController Controller
+		{
+			get { return controller; }
+			set { controller = value; }
 		}
 
 		[IgnoreDataMember]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.EventSystems;
 
 namespace PetHotel.GameLogic.World.Buildings
 {
@@ -7,7 +8,7 @@ namespace PetHotel.GameLogic.World.Buildings
 	/// enclosure is unlocked. Its controller is created by the enclosure's controller.
 	/// </summary>
 	[AddComponentMenu("PetHotel/GameLogic/World/Buildings/World: Interactable Object")]
-	public sealed class InteractableObject : CachedMonoBehaviour
+	public sealed class InteractableObject : CachedMonoBehaviour, IPointerClickHandler
 	{
 		private Collider cachedCollider;
 
@@ -36,6 +37,14 @@ namespace PetHotel.GameLogic.World.Buildings
 				{
 					cachedCollider.enabled = value;
 				}
+			}
+		}
+
+		public void OnPointerClick(PointerEventData eventData)
+		{
+			if (Controller != null)
+			{
+				Controller.Interact();
 			}
 		}
 	}

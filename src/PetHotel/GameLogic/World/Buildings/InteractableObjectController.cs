@@ -1,8 +1,11 @@
+using PetHotel.GameLogic.Quests;
+using PetHotel.GameLogic.Quests.Goals;
+
 namespace PetHotel.GameLogic.World.Buildings
 {
 	/// <summary>
 	/// Runtime controller of one interactable object; shows the object while its enclosure is
-	/// unlocked.
+	/// unlocked and reports the player's interactions with it.
 	/// </summary>
 	public sealed class InteractableObjectController
 	{
@@ -23,6 +26,16 @@ namespace PetHotel.GameLogic.World.Buildings
 		public void UpdateUnlocked(bool immediately)
 		{
 			interactableObject.cachedGameObject.SetActive(enclosure.Record.IsUnlocked);
+		}
+
+		/// <summary>
+		/// Reports InteractionGoal progress with the object's "name" and the guests' "type".
+		/// </summary>
+		public void Interact()
+		{
+			QuestManager.ReportQuestProgress(QuestProgress.Create<InteractionGoal>(1)
+				.AddParameter("name", interactableObject.name)
+				.AddParameter("type", enclosure.GuestType));
 		}
 	}
 }
