@@ -182,8 +182,7 @@ namespace Example
 		/// <summary>
 		/// Destroys the data made before, if any, then makes every asset and registers the
 		/// settings as the resources "GameSettings" and "RuntimePlayerSettings" and the databases
-		/// and the buildings with
-		/// <see cref="Data"/>. Works again after Host.Reset().
+		/// and the buildings with <see cref="Data"/>. Works again after Host.Reset().
 		/// </summary>
 		public static GameData Create()
 		{

@@ -15,8 +15,8 @@ namespace PetHotel.GameLogic.Player
 {
     /// <summary>
     /// The player on this device. Load reads the save file under Application.persistentDataPath
-    /// (or starts a new game) and starts the quests; Save and Shutdown save. In between, purchases the
-    /// store reports unlock the buildings sold with them.
+    /// (or starts a new game) and starts the quests; Save and Shutdown save. In between,
+    /// purchases the store reports unlock the buildings sold with them.
     /// </summary>
     public sealed class LocalPlayer : Singleton<LocalPlayer>, IPlayer
     {
@@ -184,18 +184,23 @@ namespace PetHotel.GameLogic.Player
         public ItemRecord AddItem(ItemSettings item)
         {
             var added = new ItemRecord(item);
-            var owned = Record.Items.Find(r => r.ItemSettingsId == added.ItemSettingsId);
             if (item.GetComponent<CoinComponent>())
             {
-                Record.Credits += item.Type == ItemType.Reference && item.Reference ? item.Reference.Count * item.Count : item.Count;
-            }
-            else if (owned != null)
-            {
-                owned.Count += added.Count;
+                Record.Credits += item.Type == ItemType.Reference && item.Reference
+                    ? item.Reference.Count * item.Count
+                    : item.Count;
             }
             else
             {
-                Record.Items.Add(added);
+                var owned = Record.Items.Find(r => r.ItemSettingsId == added.ItemSettingsId);
+                if (owned != null)
+                {
+                    owned.Count += added.Count;
+                }
+                else
+                {
+                    Record.Items.Add(added);
+                }
             }
 
             QuestManager.ReportQuestProgress(QuestProgress.Create<CollectibleGoal>(1).AddParameter("item", item));

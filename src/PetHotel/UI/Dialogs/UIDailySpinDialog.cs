@@ -14,8 +14,8 @@ namespace PetHotel.UI.Dialogs
 {
 	/// <summary>
 	/// The daily spin: the spin button gives the player a random collectible, shown on the HUD,
-	/// reports PlayerGoal progress (DailySpin) and sets the next spin GameSettings.DailySpinInterval
-	/// ahead. The reward is shown until the dialog is closed.
+	/// reports PlayerGoal progress (DailySpin) and sets the next spin
+	/// GameSettings.DailySpinInterval ahead. The reward is shown until the dialog is closed.
 	/// </summary>
 	[AddComponentMenu("PetHotel/UI/Dialogs/UI: DailySpin Dialog")]
 	public sealed class UIDailySpinDialog : AbstractDialog<UIDailySpinDialog>
