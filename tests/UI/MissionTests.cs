@@ -45,6 +45,27 @@ namespace Tests.UI
 		}
 
 		[Fact]
+		public void ANewDay_OffersEachUnlockedBuildingAMissionForItsFirstFreeEnclosureInTurn()
+		{
+			var cats = TakeInCats();
+			Tap("CycleDayButton");
+			Run(2.5f);
+			Escape();
+			Run(4f);
+
+			// Once the cats have left, the dogs are offered first, then the cats' freed, dirty enclosure.
+			Assert.Equal("Mission.Dog.Briefing", TextOf("BriefingTextLabel"));
+			Tap("SkipButton");
+			Assert.Equal("Mission.Cat.Briefing", TextOf("BriefingTextLabel"));
+			Tap("AcceptButton");
+			Assert.False(scene.MissionStartDialog.gameObject.activeSelf);
+			Assert.True(scene.Enclosures[0].Record.IsEmpty);
+			Assert.False(cats.IsEmpty);
+			Assert.True(cats.IsDirty);
+			Assert.Empty(errors);
+		}
+
+		[Fact]
 		public void TappingTheFoodBowl_UsesAFoodItemAndCountsForTheCareGoal()
 		{
 			var enclosure = TakeInCats();

@@ -62,7 +62,8 @@ namespace PetHotel.GameLogic.Missions
         /// progress MissionReward), MissionGoal progress "finish" with the animals' "type" and
         /// SatisfactionGoal progress with the enclosure's "record" are reported, and the guests
         /// leave. Then the night has emptied the bowls, and made dirty the enclosure the guests
-        /// stayed in.
+        /// stayed in. Last, the new day offers missions, as the shop does for new animals: each
+        /// unlocked building of the player gets one for its first empty unlocked enclosure.
         /// </summary>
         public IEnumerator FinishMissions(IPlayer player)
         {
@@ -107,6 +108,17 @@ namespace PetHotel.GameLogic.Missions
                     enclosure.Controller.UpdateView(false);
                 }
             }
+
+            var freeCages = new List<EnclosureRecord>();
+            foreach (var building in player.Record.Buildings)
+            {
+                if (building.IsUnlocked)
+                {
+                    freeCages.Add(building.FindFirst(e => e.IsEmpty && e.IsUnlocked));
+                }
+            }
+
+            yield return StartMissions(player, freeCages);
         }
     }
 }

@@ -144,7 +144,8 @@ namespace PetHotel.GameLogic.Player
         /// <summary>
         /// Starts the next day: the day count goes up, the daily reward is paid (one
         /// PlayerRecordEvent names both), PlayerGoal progress (DayCycle) is reported and, from
-        /// the next frame, the running missions end. Does nothing before Load.
+        /// the next frame, the running missions end and new ones are offered. Does nothing before
+        /// Load.
         /// </summary>
         public void TryCycleDay()
         {

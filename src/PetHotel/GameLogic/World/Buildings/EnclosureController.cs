@@ -19,6 +19,7 @@ namespace PetHotel.GameLogic.World.Buildings
 		private readonly BuildingController building;
 		private readonly Enclosure enclosure;
 		private readonly EnclosureRecord record;
+		private MinigameRuntime minigame;
 
 		/// <summary>
 		/// Attaches itself to the enclosure and its record and creates the controllers of its
@@ -77,7 +78,7 @@ namespace PetHotel.GameLogic.World.Buildings
 			{
 				TryCare(building.Record.Settings.TreatItem, "treat");
 			}
-			else if (MinigameRuntimeManager.StartMinigame(MinigameDatabase.EnclosureMinigame, this) != null)
+			else if ((minigame = MinigameRuntimeManager.StartMinigame(MinigameDatabase.EnclosureMinigame, this)) != null)
 			{
 				MinigameRuntimeManager.OnMinigameStopped += HandleMinigameStopped;
 				MenuManager.Instance.ActivateMenu("MinigameEnclosure");
@@ -142,11 +143,11 @@ namespace PetHotel.GameLogic.World.Buildings
 
 		/// <summary>
 		/// Reports MinigameGoal progress with the "minigame" and the guests' "type" once the
-		/// minigame played on this enclosure stops.
+		/// enclosure minigame started on this enclosure stops.
 		/// </summary>
 		private void HandleMinigameStopped(MinigameRuntime runtime)
 		{
-			if (runtime.Target == this)
+			if (runtime == minigame)
 			{
 				MinigameRuntimeManager.OnMinigameStopped -= HandleMinigameStopped;
 				QuestManager.ReportQuestProgress(QuestProgress.Create<MinigameGoal>(1)
