@@ -287,7 +287,7 @@ public class AudioManager : AutoCreatedMonoBehaviourSingleton<AudioManager>
                     AudioManager.Instance.audioClipPlayback[clip] = 0;
                 }
 
-                if(maxSimultaneousPlaybacks <= 0 || currentPlaybacks <= maxSimultaneousPlaybacks)
+                if(maxSimultaneousPlaybacks <= 0 || currentPlaybacks < maxSimultaneousPlaybacks)
                 {
                     // The slot is taken before the clip starts and released after the wait below.
                     // The counter therefore tracks clips still considered audible.
@@ -584,12 +584,13 @@ public class AudioManager : AutoCreatedMonoBehaviourSingleton<AudioManager>
         Go.killAllTweensWithTarget(sourceA);
         Go.killAllTweensWithTarget(sourceB);
 
-        Go.to(sourceA, time, new GoTweenConfig().floatProp("volume", 0f));
+        // The old source is freed when its own fade-out ends, which a later crossfade does not
+        // kill.
+        Go.to(sourceA, time, new GoTweenConfig().floatProp("volume", 0f).onComplete((t) => AudioManager.Instance.FreeMusicSource(sourceA)));
         // The target is sourceA.volume, read before its fade-out starts, so the new track ends at
         // the old track's level.
         Go.to(sourceB, time, new GoTweenConfig().floatProp("volume", sourceA.volume).onComplete((t) =>
         {
-                    AudioManager.Instance.FreeMusicSource(sourceA);
                     if(onCompleted != null)
                     {
                         onCompleted();

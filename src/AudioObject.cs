@@ -99,7 +99,7 @@ public class AudioObject : ScriptableObject
     //! From 0 to 1
     [SerializeField]
     AnimationCurve rolloffCustomCurve = new AnimationCurve(new Keyframe(0f, 1f),
-                                                           new Keyframe(0f, 0f));
+                                                           new Keyframe(1f, 0f));
 
     [SerializeField]
     private AnimationCurve reverbZoneMixCustomCurve = new AnimationCurve(new Keyframe(0f, 1f));

@@ -21,6 +21,7 @@ public class AudioObjectComponent : CachedMonoBehaviour, IPausable
 	private int prePauseTimeSamples;
 	private bool prePausePlaying;
 	private int lastSequenceIndex;
+	private float randomStartTime;
 
 	public Transform Parent { get; set; }
 	public bool IsRunning { get; private set; }
@@ -355,8 +356,8 @@ public class AudioObjectComponent : CachedMonoBehaviour, IPausable
 		cachedAudio.ignoreListenerVolume = CurrentAudioObject.IgnoreListenerVolume;
 		cachedAudio.spread = CurrentAudioObject.Spread;
 		cachedAudio.velocityUpdateMode = CurrentAudioObject.VelocityUpdateMode;
-		// This sets a random start offset. PlayClip later sets timeSamples to 0 for each clip.
-		cachedAudio.time = CurrentAudioObject.RandomStartSample.RandomRange();
+		// This random start offset is taken by the first clip PlayClip plays; later clips start at 0.
+		randomStartTime = CurrentAudioObject.RandomStartSample.RandomRange();
 		cachedAudio.spatialBlend = CurrentAudioObject.SpatialBlend;
 		cachedAudio.reverbZoneMix = CurrentAudioObject.ReverbZoneMix;
 		cachedAudio.outputAudioMixerGroup = CurrentAudioObject.OutputAudioMixerGroup;
@@ -463,8 +464,8 @@ public class AudioObjectComponent : CachedMonoBehaviour, IPausable
 				if (numClips > 0)
 				{
 					// The index persists across Play calls on this pooled component, so the
-					// sequence resumes where the last use left off.
-					var clip = audioObject.Clips[lastSequenceIndex];
+					// sequence resumes where the last use left off, bounded by this object's clips.
+					var clip = audioObject.Clips[lastSequenceIndex % numClips];
 					lastSequenceIndex++;
 					lastSequenceIndex %= numClips;
 					return clip;
@@ -494,9 +495,9 @@ public class AudioObjectComponent : CachedMonoBehaviour, IPausable
 		}
 		for (int i = 0; i < numClips; i++)
 		{
-			// The weights are normalized only when their total exceeds 1. With weights 0.2 and 0.2
-			// the cumulative sum reaches 0.4, and any roll of 0.4 or more returns index 0.
-			probability += audioObject.Clips[i].probability / Mathf.Max(totalprobability, 1f);
+			// The weights are normalized by their total, so weights 0.2 and 0.2 pick each clip
+			// half the time.
+			probability += audioObject.Clips[i].probability / totalprobability;
 			if (rnd < probability) return i;
 		}
 		return 0;
@@ -582,7 +583,8 @@ public class AudioObjectComponent : CachedMonoBehaviour, IPausable
 	{
 		CurrentAudioClip = clip;
 		cachedAudio.clip = CurrentAudioClip.clip;
-		cachedAudio.timeSamples = 0;
+		cachedAudio.time = randomStartTime;
+		randomStartTime = 0f;
 		cachedAudio.pitch = GetPitch(CurrentAudioClip);
 		cachedAudio.panStereo = CurrentAudioClip.pan;
 		cachedAudio.loop = loop;

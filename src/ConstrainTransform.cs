@@ -75,7 +75,7 @@ public class ConstrainTransform : CachedMonoBehaviour
   void LateUpdate()
   {
     Vector3 position = cachedTransform.position;
-    Quaternion rotation = cachedTransform.rotation;
+    Vector3 rotation = cachedTransform.rotation.eulerAngles;
     Vector3 scale = cachedTransform.localScale;
 
     bool shouldSetPosition = false;
@@ -116,11 +116,20 @@ public class ConstrainTransform : CachedMonoBehaviour
       shouldSetScale = true;
     }
 
-    if ((constraints & TransformConstraints.FreezeRotationX) == TransformConstraints.FreezeRotationX
-      || (constraints & TransformConstraints.FreezeRotationY) == TransformConstraints.FreezeRotationY
-      || (constraints & TransformConstraints.FreezeRotationZ) == TransformConstraints.FreezeRotationZ)
+    if ((constraints & TransformConstraints.FreezeRotationX) == TransformConstraints.FreezeRotationX)
     {
-      rotation = initialRotation;
+      rotation.x = initialRotation.eulerAngles.x;
+      shouldSetRotation = true;
+    }
+    if ((constraints & TransformConstraints.FreezeRotationY) == TransformConstraints.FreezeRotationY)
+    {
+      rotation.y = initialRotation.eulerAngles.y;
+      shouldSetRotation = true;
+    }
+
+    if ((constraints & TransformConstraints.FreezeRotationZ) == TransformConstraints.FreezeRotationZ)
+    {
+      rotation.z = initialRotation.eulerAngles.z;
       shouldSetRotation = true;
     }
 
@@ -131,7 +140,7 @@ public class ConstrainTransform : CachedMonoBehaviour
 
     if (shouldSetRotation)
     {
-      cachedTransform.rotation = rotation;
+      cachedTransform.rotation = Quaternion.Euler(rotation);
     }
 
     if (shouldSetScale)

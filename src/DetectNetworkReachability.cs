@@ -121,6 +121,14 @@ public class DetectNetworkReachability : MonoBehaviourSingleton<DetectNetworkRea
 
     private void PingCompletedCallback(object sender, PingCompletedEventArgs e)
     {
+        ((AutoResetEvent)e.UserState).Dispose();
+
+        // A ping replaced by a newer one is only released; its result is stale.
+        if (sender != ping)
+        {
+            ((System.Net.NetworkInformation.Ping)sender).Dispose();
+            return;
+        }
 
         if (e.Cancelled || e.Error != null)
         {

@@ -37,6 +37,7 @@ public static class PlayerPrefsManager
   public static void DeleteKey(string key)
   {
     PlayerPrefs.DeleteKey(key);
+    PlayerPrefs.DeleteKey(key.ToMD5());
 
     if (OnDeleteKey != null)
     {

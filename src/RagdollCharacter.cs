@@ -250,8 +250,8 @@ public class RagdollCharacter:CachedMonoBehaviour, IPausable
     private elbeRo.Physics.PausableRigidbody[] pausableRigidbodies;
 
 	/// <summary>
-	/// Switches every recorded body between animated and physical mode; calling it twice with the
-	/// ragdoll state on adds a second set of components each time.
+	/// Switches every recorded body between animated and physical mode; with the ragdoll state on,
+	/// the bodies, joints and pausable components that already exist are kept.
 	/// </summary>
 	private void UpdateRagdoll()
 	{
@@ -274,7 +274,12 @@ public class RagdollCharacter:CachedMonoBehaviour, IPausable
 				// back to where the animation left it.
 				Vector3 position = settings.gameObject.transform.position;
 				Quaternion rotation = settings.gameObject.transform.rotation;
-				Rigidbody rigidbody = settings.gameObject.AddComponent<Rigidbody>();
+				// Bodies that still exist (ragdoll already on, or serialized on at Awake) are reused.
+				Rigidbody rigidbody = settings.gameObject.GetComponent<Rigidbody>();
+				if(!rigidbody)
+				{
+					rigidbody = settings.gameObject.AddComponent<Rigidbody>();
+				}
 				rigidbody.mass = settings.mass;
 				rigidbody.angularDrag = settings.angularDrag;
 				rigidbody.drag = settings.drag;
@@ -289,7 +294,10 @@ public class RagdollCharacter:CachedMonoBehaviour, IPausable
 				rigidbody.MovePosition(position);
 				rigidbody.MoveRotation(rotation);
 
-                settings.gameObject.AddComponent<elbeRo.Physics.PausableRigidbody>();
+                if(!settings.gameObject.GetComponent<elbeRo.Physics.PausableRigidbody>())
+                {
+                    settings.gameObject.AddComponent<elbeRo.Physics.PausableRigidbody>();
+                }
             }
 			
 			if(settings.gameObject.GetComponent<Collider>())
@@ -304,7 +312,7 @@ public class RagdollCharacter:CachedMonoBehaviour, IPausable
 		// connected body found on its partner object.
 		foreach(KeyValuePair<GameObject, CharacterJointSettings> characterJointSetting in this.characterJointSettings)
 		{
-			if(m_isRagdoll)
+			if(m_isRagdoll && !characterJointSetting.Key.GetComponent<CharacterJoint>())
 			{				
 				var settings = characterJointSetting.Value;
 				var characterJoint = settings.gameObject.AddComponent<CharacterJoint>();
@@ -324,9 +332,9 @@ public class RagdollCharacter:CachedMonoBehaviour, IPausable
 		}
 
         // Destroy takes effect at the end of the frame, so after leaving ragdoll mode these arrays
-        // may still hold the components just destroyed.
-        rigidbodies = GetComponentsInChildren<Rigidbody>();
-        pausableRigidbodies = GetComponentsInChildren<elbeRo.Physics.PausableRigidbody>();
+        // are emptied rather than filled with the components just destroyed.
+        rigidbodies = m_isRagdoll ? GetComponentsInChildren<Rigidbody>() : new Rigidbody[0];
+        pausableRigidbodies = m_isRagdoll ? GetComponentsInChildren<elbeRo.Physics.PausableRigidbody>() : new elbeRo.Physics.PausableRigidbody[0];
 
 		// Animation is stopped in ragdoll mode and, when leaving it, restarted only on components
 		// set to play automatically.

@@ -131,6 +131,7 @@ namespace UnityEngine
 			Resources.assets.Clear();
 			PlayerPrefs.Unload();
 			Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+			QualitySettings.levelNames = QualitySettings.DefaultNames;
 			Time.deltaTime = Time.unscaledDeltaTime = Time.unscaledTime = 0f;
 			Time.timeScale = 1f;
 			Time.fixedDeltaTime = 0.02f;
@@ -161,6 +162,19 @@ namespace UnityEngine
 		public static void SetInternetReachability(NetworkReachability reachability)
 		{
 			Application.internetReachability = reachability;
+		}
+
+		/// <summary>
+		/// Gives the project that many quality levels, named by number beyond the six of a default project.
+		/// </summary>
+		public static void SetQualityLevels(int count)
+		{
+			var names = new string[count];
+			for (int i = 0; i < count; i++)
+			{
+				names[i] = i < QualitySettings.DefaultNames.Length ? QualitySettings.DefaultNames[i] : "Level " + i;
+			}
+			QualitySettings.levelNames = names;
 		}
 
 		static void DestroyAll()

@@ -9,7 +9,8 @@ namespace UnityEngine
 	/// </summary>
 	public static class QualitySettings
 	{
-		static readonly string[] levelNames = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
+		internal static readonly string[] DefaultNames = { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" };
+		internal static string[] levelNames = DefaultNames;
 		static int level;
 
 		/// <summary>

@@ -93,12 +93,26 @@ namespace Tests.Audio
 			Set(sound, "pickClipType", pick);
 			sound.Clips[0].probability = 0f;
 			var heard = "";
-			for (int i = 0; i < 4; i++)
+			for (int i = 0; i < 3; i++)
 			{
 				heard += Source(AudioManager.Play(sound)).clip.name;
 				Run(0.2f);
 			}
-			Assert.Equal(pick == PickType.Random ? "bbbb" : "abab", heard);
+			// The pooled component is reused for a sound of fewer clips.
+			var single = Sound(LoopType.None, "Sfx", ("c", 0.1f, 0f));
+			Set(single, "pickClipType", pick);
+			heard += Source(AudioManager.Play(single)).clip.name;
+			Assert.Equal(pick == PickType.Random ? "bbbc" : "abac", heard);
+		}
+
+		[Fact]
+		public void ARandomStartOffsetIsWhereTheClipStarts()
+		{
+			var sound = Sound(LoopType.None, "Sfx", ("voice", 2f, 0f));
+			Set(sound, "randomStartSample", new MinMaxFloat(0.5f, 0.5f));
+			var played = AudioManager.Play(sound);
+			Run(0.1f);
+			Assert.InRange(Source(played).time, 0.55f, 0.65f);
 		}
 
 		[Fact]

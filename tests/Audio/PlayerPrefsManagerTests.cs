@@ -86,8 +86,9 @@ namespace Tests.Audio
 				PlayerPrefsManager.SetString("b", "x", "s3cret");
 				PlayerPrefsManager.DeleteKey("a");
 				Assert.False(PlayerPrefsManager.HasKey("a"));
-				PlayerPrefsManager.DeleteAll();
+				PlayerPrefsManager.DeleteKey("b");
 				Assert.False(PlayerPrefsManager.HasKey("b", true));
+				PlayerPrefsManager.DeleteAll();
 			}
 			finally
 			{
@@ -97,7 +98,7 @@ namespace Tests.Audio
 				Singleton<EventSystem>.Instance.RemoveListener(sent);
 			}
 
-			Assert.Equal(new[] { "event a", "changed a", "event b", "changed b", "deleted a", "changed a", "all" }, seen);
+			Assert.Equal(new[] { "event a", "changed a", "event b", "changed b", "deleted a", "changed a", "deleted b", "changed b", "all" }, seen);
 		}
 	}
 }

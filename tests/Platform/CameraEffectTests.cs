@@ -41,6 +41,13 @@ namespace Tests.Platform
 		[Fact]
 		public void ReflectiveObjectRegistersWithTheMainCamerasEffectWhileEnabled()
 		{
+			var logged = new System.Collections.Generic.List<LogType>();
+			Application.LogCallback onLog = (message, stackTrace, type) => logged.Add(type);
+			Application.logMessageReceived += onLog;
+			new GameObject("without camera").AddComponent<ReflectiveObject>();
+			Application.logMessageReceived -= onLog;
+			Assert.DoesNotContain(LogType.Exception, logged);
+
 			var effect = MainCamera().gameObject.AddComponent<ReflectionFx>();
 			var mirror = new GameObject("mirror").AddComponent<ReflectiveObject>();
 

@@ -39,7 +39,9 @@ namespace Tests.Platform
 		public void PingToLoopbackReportsInternetAvailable()
 		{
 			var detector = Detector();
-			bool? result = null;
+			bool? first = null, result = null;
+			// A second ping while the first is pending replaces it; the first's reply does not end it.
+			Coroutine.Create(detector.ExecuteAfterPing("127.0.0.1", ok => first = ok));
 			Coroutine.Create(detector.ExecuteAfterPing("127.0.0.1", ok => result = ok));
 			for (int i = 0; i < 500 && result == null; i++)
 			{
@@ -47,6 +49,7 @@ namespace Tests.Platform
 				Thread.Sleep(10);
 			}
 			Assert.True(result);
+			Assert.True(first);
 			Assert.True(detector.InternetAvailable);
 			Assert.False(detector.IsPending);
 		}

@@ -39,8 +39,10 @@ namespace Tests.Platform
 			Assert.True(arm.GetComponent<Collider>().isTrigger);
 
 			character.IsRagdoll = true;
+			character.IsRagdoll = true;
 
 			Assert.Equal(2, character.rigidbodies.Length);
+			Assert.Single(arm.GetComponentsInChildren<CharacterJoint>(true));
 			Assert.Equal(5f, hips.GetComponent<Rigidbody>().mass);
 			var joint = arm.GetComponent<CharacterJoint>();
 			Assert.Same(hips.GetComponent<Rigidbody>(), joint.connectedBody);
@@ -51,6 +53,9 @@ namespace Tests.Platform
 			Host.RunFrame(0.02f);
 			Assert.Null(hips.GetComponent<Rigidbody>());
 			Assert.Null(arm.GetComponent<CharacterJoint>());
+			Assert.Empty(character.rigidbodies);
+			Assert.True(character.Pause());
+			Assert.True(character.Continue());
 		}
 
 		[Fact]

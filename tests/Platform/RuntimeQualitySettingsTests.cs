@@ -40,10 +40,12 @@ namespace Tests.Platform
 		}
 
 		[Theory]
-		[InlineData(640, 480, 5)]
-		[InlineData(8000, 4000, 0)]
-		public void AutoChooseQualityLevelPicksByScreenAndAppliesThatLevelsData(int width, int height, int expectedLevel)
+		[InlineData(640, 480, 5, 6)]
+		[InlineData(8000, 4000, 0, 6)]
+		[InlineData(640, 480, 5, 8)]
+		public void AutoChooseQualityLevelPicksByScreenAndAppliesThatLevelsData(int width, int height, int expectedLevel, int qualityLevels)
 		{
+			Host.SetQualityLevels(qualityLevels);
 			RegisterAsset(expectedLevel, "shaderLOD", 150);
 			Screen.SetResolution(width, height, true);
 

@@ -83,6 +83,22 @@ namespace Tests.Statemachine
 		}
 
 		[Fact]
+		public void UnscaledVectorLerpActionsStepByUnscaledTimeTimesSmooth()
+		{
+			var v2 = Param("v2", ParameterType.Vector2);
+			var v3 = Param("v3", ParameterType.Vector3);
+			Time.timeScale = 0f;
+			var get = RunState(null,
+				New<V2.Lerp>("a", Val<Vector2Parameter>(Vector2.zero), "b", Val<Vector2Parameter>(new Vector2(10f, 10f)), "smooth", (FloatParameter)10f,
+					"unscaled", true, "result", Ref<Vector2Parameter>(v2), "everyFrame", true),
+				New<V3.Lerp>("a", Val<Vector3Parameter>(Vector3.zero), "b", Val<Vector3Parameter>(new Vector3(10f, 10f, 10f)), "smooth", (FloatParameter)10f,
+					"unscaled", true, "result", Ref<Vector3Parameter>(v3), "everyFrame", true));
+			// 0.02 s × 10 moves a fifth of the way.
+			Assert.Equal(2f, get("v2").Vector2Value.x, 3);
+			Assert.Equal(2f, get("v3").Vector3Value.z, 3);
+		}
+
+		[Fact]
 		public void NavMeshAgentActionsSetSpeedAndDestination()
 		{
 			var go = new GameObject("dog");

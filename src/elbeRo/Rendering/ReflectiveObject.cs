@@ -9,7 +9,8 @@ namespace elbeRo.Rendering
 		{
 			base.OnEnable();
 
-			ReflectionFx reflectionFx = Camera.main.GetComponent<ReflectionFx>();
+			// Skipped with no main camera, as in OnDisable.
+			ReflectionFx reflectionFx = Camera.main ? Camera.main.GetComponent<ReflectionFx>() : null;
 
 			if (reflectionFx)
 			{

@@ -41,6 +41,13 @@ namespace elbeRo.Rendering
         public void OnDisable()
         {
             Cleanup();
+
+            // The material is hidden and never saved, so it is destroyed here and made again on
+            // the next render.
+            if (material)
+            {
+                DestroyImmediate(material);
+            }
         }
 		
 		Dictionary<Camera, CommandBuffer> cameras = new Dictionary<Camera, CommandBuffer>();

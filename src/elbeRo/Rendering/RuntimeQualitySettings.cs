@@ -89,7 +89,7 @@ namespace elbeRo.Rendering
             // 120000) * 0.00003, about 65.8.
             float target = (w * h + 120000) * 0.00003f;
             float[] levels = { 5, 30, 80, 130, 200, 320 };
-            int maxLevel = QualitySettings.names.Length - 1;
+            int maxLevel = Mathf.Min(QualitySettings.names.Length, levels.Length) - 1;
 
             int level = 0;
 

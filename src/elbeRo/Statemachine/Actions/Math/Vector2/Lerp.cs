@@ -29,9 +29,9 @@ namespace elbeRo.Statemachine.Actions.Math.Vector2
         {
             base.OnStateEnter();
 
-            // The scaled step is deltaTime × smooth. The unscaled step ignores smooth. Unity
+            // The step is deltaTime, or unscaledDeltaTime when unscaled, × smooth. Unity
             // clamps t to the range 0 to 1, so for example 0.02 × 10 = 0.2 moves 20% of the way.
-            this.result.Value = Vector2.Lerp(this.a, this.b, this.unscaled == false ? Time.deltaTime * this.smooth : Time.unscaledDeltaTime);
+            this.result.Value = Vector2.Lerp(this.a, this.b, (this.unscaled == false ? Time.deltaTime : Time.unscaledDeltaTime) * this.smooth);
         }
 
         public override void OnStateUpdated()
@@ -39,7 +39,7 @@ namespace elbeRo.Statemachine.Actions.Math.Vector2
             base.OnStateUpdated();
 
             if(this.everyFrame == true)
-                this.result.Value = Vector2.Lerp(this.a, this.b, this.unscaled == false ? Time.deltaTime * this.smooth : Time.unscaledDeltaTime);
+                this.result.Value = Vector2.Lerp(this.a, this.b, (this.unscaled == false ? Time.deltaTime : Time.unscaledDeltaTime) * this.smooth);
         }
     }
 }

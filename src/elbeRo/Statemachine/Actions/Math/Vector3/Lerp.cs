@@ -28,9 +28,9 @@ namespace elbeRo.Statemachine.Actions.Math.Vector3
         {
             base.OnStateEnter();
 
-            // The scaled step is deltaTime × smooth. The unscaled step ignores smooth. t is
+            // The step is deltaTime, or unscaledDeltaTime when unscaled, × smooth. t is
             // clamped to the range 0 to 1, so for example 0.016 × 5 = 0.08 moves 8% of the way.
-            this.result.Value = Vector3.Lerp(this.a, this.b, this.unscaled == false ? Time.deltaTime * this.smooth : Time.unscaledDeltaTime);
+            this.result.Value = Vector3.Lerp(this.a, this.b, (this.unscaled == false ? Time.deltaTime : Time.unscaledDeltaTime) * this.smooth);
         }
 
         public override void OnStateUpdated()
@@ -38,7 +38,7 @@ namespace elbeRo.Statemachine.Actions.Math.Vector3
             base.OnStateUpdated();
 
             if(this.everyFrame == true)
-                this.result.Value = Vector3.Lerp(this.a, this.b, this.unscaled == false ? Time.deltaTime * this.smooth : Time.unscaledDeltaTime);
+                this.result.Value = Vector3.Lerp(this.a, this.b, (this.unscaled == false ? Time.deltaTime : Time.unscaledDeltaTime) * this.smooth);
         }
     }
 }
