@@ -92,6 +92,10 @@ namespace Tests.World
 			Assert.False(building.CanBeUpgraded(level0));
 			Assert.True(building.CanBeUpgraded(level1));
 
+			// A record with no building in the world searches the graph of its settings.
+			var unplaced = new BuildingRecord(data.Building);
+			Assert.True(unplaced.CanBeUpgraded(unplaced.GetUpgradeState(1, false)));
+
 			building.TryGetUpgradeStateRecord(level0, out var record0);
 			record0.Unlocked = false;
 			Assert.False(building.CanBeUpgraded(level1));

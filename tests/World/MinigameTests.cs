@@ -58,8 +58,8 @@ namespace Tests.World
 				Assert.Equal(new[] { runtime }, started);
 				Assert.True(MinigameRuntimeManager.TryGetMinigameRuntime(data.EnclosureMinigame, out var found));
 				Assert.Same(runtime, found);
-				// Already running: the same runtime comes back and nothing new starts.
-				Assert.Same(runtime, MinigameRuntimeManager.StartMinigame(data.EnclosureMinigame, null));
+				// Already running: nothing new starts and null comes back.
+				Assert.Null(MinigameRuntimeManager.StartMinigame(data.EnclosureMinigame, null));
 				Assert.Single(started);
 			}
 			finally
@@ -69,15 +69,25 @@ namespace Tests.World
 		}
 
 		[Fact]
-		public void StopMinigame_ReenablesTheOldestAndRaisesStopped()
+		public void StopMinigame_ReenablesThePreviousAndRaisesStopped()
 		{
 			var other = Object.Instantiate(data.EnclosureMinigame).Set("id", "minigame.other");
+			var third = Object.Instantiate(data.EnclosureMinigame).Set("id", "minigame.third");
 			var first = MinigameRuntimeManager.StartMinigame(data.EnclosureMinigame, null);
 			var second = MinigameRuntimeManager.StartMinigame(other, null);
 			var behaviours = Object.FindObjectsOfType<MinigameRuntimeBehaviour>();
 			var firstBehaviour = System.Array.Find(behaviours, b => b.Runtime == first);
 			Assert.False(firstBehaviour.enabled);
 			Assert.Same(second, MinigameRuntimeManager.Current);
+
+			// A third one disables the second; stopping it enables the second again, not the first.
+			var thirdRuntime = MinigameRuntimeManager.StartMinigame(third, null);
+			var secondBehaviour = System.Array.Find(Object.FindObjectsOfType<MinigameRuntimeBehaviour>(), b => b.Runtime == second);
+			Assert.False(secondBehaviour.enabled);
+			Assert.True(MinigameRuntimeManager.StopMinigame(thirdRuntime));
+			Assert.True(secondBehaviour.enabled);
+			Assert.False(firstBehaviour.enabled);
+			Host.RunFrame(0.02f);
 
 			var stopped = new List<MinigameRuntime>();
 			System.Action<MinigameRuntime> onStopped = r => stopped.Add(r);

@@ -119,7 +119,7 @@ namespace PetHotel.GameLogic.Minigames
 
         /// <summary>
         /// Starts the minigame with the specified settings. 
-        /// The behaviour of the first running minigame will get deactivated.
+        /// The behaviour of the previously started minigame will get deactivated.
         /// </summary>
         /// <param name="minigame">The settings of the minigame to start.</param>
         /// <returns>The new minigame runtime or null if minigame already started.</returns>
@@ -134,15 +134,15 @@ namespace PetHotel.GameLogic.Minigames
                     // The GameObject is named after the settings asset and parented to the
                     // manager, so it is destroyed with the manager.
                     var go = new GameObject(minigame.name);
-                    // The first entry is captured before the new behaviour is added, so it is the
-                    // oldest running minigame and never the new one.
+                    // The last entry is captured before the new behaviour is added, so it is the
+                    // previously started minigame and never the new one.
                     go.transform.parent = Instance.cachedTransform;
 
                     //add a minigame runtime behaviour to it
                     var behaviour = go.AddComponent<MinigameRuntimeBehaviour>();
 
-                    //get the first minigame
-                    MinigameRuntimeBehaviour last = Instance.minigameRuntimes.FirstOrDefault();
+                    //get the previous minigame
+                    MinigameRuntimeBehaviour last = Instance.minigameRuntimes.LastOrDefault();
 
                     //add the minigame to the list
                     Instance.minigameRuntimes.Add(behaviour);
@@ -162,10 +162,14 @@ namespace PetHotel.GameLogic.Minigames
                     //deactivate the previous minigame
                     if (last)
                     {
-                        // Only the first minigame is disabled; any minigames started in between
-                        // stay enabled.
+                        // Older minigames were disabled when the previous one started.
                         last.enabled = false;
                     }
+                }
+                else
+                {
+                    // Already running: nothing new starts.
+                    runtime = null;
                 }
             }
             else
@@ -244,9 +248,9 @@ namespace PetHotel.GameLogic.Minigames
             {
                 Object.Destroy(minigameRuntime.cachedGameObject);
             }
-            // After a stop the oldest remaining minigame is re-enabled, mirroring how
-            // StartMinigame disables it.
-            var behaviour = Instance.minigameRuntimes.FirstOrDefault();
+            // After a stop the most recently started remaining minigame is re-enabled, mirroring
+            // how StartMinigame disables it.
+            var behaviour = Instance.minigameRuntimes.LastOrDefault();
 
             if (behaviour)
             {

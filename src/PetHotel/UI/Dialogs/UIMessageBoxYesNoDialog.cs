@@ -89,24 +89,24 @@ namespace PetHotel.UI.Dialogs
 		#region UI Callback Methods
 		private void HandleAcceptButtonClickEvent(GameObject go)
 		{
-			// The callback runs before Hide, so it sees the dialog still open and can read its
-			// state.
+			// The dialog is hidden before the callback runs, so a callback may show this dialog
+			// again without the hide closing it.
+			Hide();
+
 			if (currentAccept != null)
 			{
 				currentAccept();
 			}
-
-			Hide();
 		}
 
 		private void HandleDeclineButtonClickEvent(GameObject go)
 		{
+			Hide();
+
 			if (currentDecline != null)
 			{
 				currentDecline();
 			}
-
-			Hide();
 		}
 		#endregion
 	}

@@ -388,10 +388,10 @@ namespace PetHotel.GameLogic.World.Buildings
 
 		public void SetCurrentLevel(int level, bool useRuntime = true)
 		{
-			var state = GetUpgradeState(level, useRuntime);
+			// Without a live runtime, the state is taken from the settings and set on the record
+			// itself even when useRuntime is true.
+			var state = GetUpgradeState(level, useRuntime && GetRuntime());
 			var runtime = GetRuntime();
-			// Without a live runtime, the state is set on the record itself even when useRuntime
-			// is true.
 			if (useRuntime && runtime)
 			{
 				runtime.SetState(state);
@@ -466,7 +466,8 @@ namespace PetHotel.GameLogic.World.Buildings
 
 		public bool CanBeUpgraded(UpgradeState upgradeState)
 		{
-			var runtimeSettings = GetRuntimeSettings();
+			// Without a live runtime the graph of the settings is searched.
+			var runtimeSettings = GetRuntime() ? GetRuntimeSettings() : Settings;
 			if (TryGetUpgradeStateRecord(upgradeState, out UpgradeStateRecord ourState))
 			{
 				// Walks incoming transitions from this upgrade to the nearest earlier upgrade
