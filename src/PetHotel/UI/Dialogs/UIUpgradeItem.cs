@@ -215,7 +215,7 @@ namespace PetHotel.UI.Dialogs
             this.UpgradeButton.SetActive(false);
 
             // Get record.
-            var runtimeSettings = buildingRecord.GetRuntime() ? buildingRecord.GetRuntimeSettings() : buildingRecord.Settings;
+            var runtimeSettings = buildingRecord.GetRuntimeSettings();
             UpgradeStateRecord thisRecord;
             if (buildingRecord.TryGetUpgradeStateRecord(upgradeState, out thisRecord))
             {

@@ -324,6 +324,9 @@ namespace PetHotel.GameLogic.World.Buildings
 			}
 		}
 
+		/// <summary>
+		/// The runtime's copy of the settings; without a live runtime, the settings themselves.
+		/// </summary>
 		public BuildingSettings GetRuntimeSettings()
 		{
 			var runtime = GetRuntime();
@@ -333,7 +336,7 @@ namespace PetHotel.GameLogic.World.Buildings
 			}
 			else
 			{
-				return null;
+				return Settings;
 			}
 		}
 
@@ -388,10 +391,10 @@ namespace PetHotel.GameLogic.World.Buildings
 
 		public void SetCurrentLevel(int level, bool useRuntime = true)
 		{
+			var runtime = GetRuntime();
 			// Without a live runtime, the state is taken from the settings and set on the record
 			// itself even when useRuntime is true.
-			var state = GetUpgradeState(level, useRuntime && GetRuntime());
-			var runtime = GetRuntime();
+			var state = GetUpgradeState(level, useRuntime && runtime);
 			if (useRuntime && runtime)
 			{
 				runtime.SetState(state);
@@ -466,8 +469,7 @@ namespace PetHotel.GameLogic.World.Buildings
 
 		public bool CanBeUpgraded(UpgradeState upgradeState)
 		{
-			// Without a live runtime the graph of the settings is searched.
-			var runtimeSettings = GetRuntime() ? GetRuntimeSettings() : Settings;
+			var runtimeSettings = GetRuntimeSettings();
 			if (TryGetUpgradeStateRecord(upgradeState, out UpgradeStateRecord ourState))
 			{
 				// Walks incoming transitions from this upgrade to the nearest earlier upgrade
