@@ -48,9 +48,9 @@ public class AudioManager : AutoCreatedMonoBehaviourSingleton<AudioManager>
         {
             // When no instance exists, this falls back to full volume so callers can still
             // multiply by it.
-            if(AutoCreatedMonoBehaviourSingleton<AudioManager>.Instance)
+            if(AudioManager.Instance)
             {
-                return AutoCreatedMonoBehaviourSingleton<AudioManager>.Instance.volume;
+                return AudioManager.Instance.volume;
             }
 
             return 1f;
@@ -69,11 +69,11 @@ public class AudioManager : AutoCreatedMonoBehaviourSingleton<AudioManager>
     {
         get
         {
-            if(AutoCreatedMonoBehaviourSingleton<AudioManager>.Instance)
+            if(AudioManager.Instance)
             {
                 // The first entry is the newest music source, because CrossFadeMusic(AudioClip)
                 // inserts at index 0.
-                return AutoCreatedMonoBehaviourSingleton<AudioManager>.Instance.musicSources.FirstOrDefault().clip;
+                return AudioManager.Instance.musicSources.FirstOrDefault().clip;
             }
 
             return null;
@@ -252,7 +252,7 @@ public class AudioManager : AutoCreatedMonoBehaviourSingleton<AudioManager>
         AudioObjectCategory category = AudioManager.Instance.GetCategory(categoryName);
         if(category != null)
         {
-            // The final volume includes the category's ducking and mute adjustments. Pass false to
+            // The final volume includes the category's inspector volume and ducking. Pass false to
             // get the raw slider value.
             return final ? category.FinalVolume : category.Volume;
         }
@@ -363,11 +363,11 @@ public class AudioManager : AutoCreatedMonoBehaviourSingleton<AudioManager>
             if((playbackCounter[audioObject] < audioObject.MaxSimultaneousPlaybacks) || 
                (audioObject.MaxSimultaneousPlaybacks <= 0))
             {
-                GameObject cachedGameObject = GameObjectPool.Instantiate(AudioManager.Instance.defaultPrefab, AudioManager.Instance.transform);
-                cachedGameObject.transform.localPosition = Vector3.zero;
-                cachedGameObject.transform.localRotation = Quaternion.identity;
+                GameObject instance = GameObjectPool.Instantiate(AudioManager.Instance.defaultPrefab, AudioManager.Instance.transform);
+                instance.transform.localPosition = Vector3.zero;
+                instance.transform.localRotation = Quaternion.identity;
 
-                AudioObjectComponent audioObjectComponent = cachedGameObject.GetComponent<AudioObjectComponent>();
+                AudioObjectComponent audioObjectComponent = instance.GetComponent<AudioObjectComponent>();
                 audioObjectComponent.Parent = parent;
                 // The counter and the category list are updated together. The handlers below
                 // decrement only when Remove succeeds, so each playback is counted down exactly
@@ -395,10 +395,10 @@ public class AudioManager : AutoCreatedMonoBehaviourSingleton<AudioManager>
                     
                 // When playback finishes, the object goes back to the pool instead of being
                 // destroyed, which fires OnRecycled and frees the slot.
-                audioObjectComponent.Play(audioObject, (Action<AudioObjectComponent>)((obj) => 
+                audioObjectComponent.Play(audioObject, (obj) => 
                 {
                     GameObjectPool.ReturnToPool(obj.gameObject);
-                }));
+                });
 
                 return audioObjectComponent;
             }
@@ -420,8 +420,8 @@ public class AudioManager : AutoCreatedMonoBehaviourSingleton<AudioManager>
             for(int i = 0, count = copiedList.Count; i < count; ++i)
             {
                 // This will remove this instance from AudioObjectsPerCategory
-                AudioObjectComponent audioObject = copiedList[i];
-                audioObject.Stop(immediately);
+                AudioObjectComponent audioObjectComponent = copiedList[i];
+                audioObjectComponent.Stop(immediately);
             }
         }
     }
@@ -522,10 +522,10 @@ public class AudioManager : AutoCreatedMonoBehaviourSingleton<AudioManager>
 
             for(int i = 0, count = objectsPerCategory.Count; i < count; ++i)
             {
-                AudioObjectComponent audioObject = objectsPerCategory[i];
+                AudioObjectComponent audioObjectComponent = objectsPerCategory[i];
                 // Playing components cache their volume, so each one is told to recompute it after
                 // the ducking change.
-                audioObject.UpdateVolume();
+                audioObjectComponent.UpdateVolume();
             }
         }
     }

@@ -339,7 +339,7 @@ public class AudioObjectComponent : CachedMonoBehaviour, IPausable
 		CurrentAudioObject = audioObject;
 		currentVolumeMultiplier = 1f;
 
-		cachedCategory = AutoCreatedMonoBehaviourSingleton<AudioManager>.Instance.GetCategory(CurrentAudioObject.Category);
+		cachedCategory = AudioManager.Instance.GetCategory(CurrentAudioObject.Category);
 
 		cachedAudio.enabled = true;
 		cachedAudio.loop = CurrentAudioObject.Loop == LoopType.Clip;
