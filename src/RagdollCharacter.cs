@@ -110,24 +110,24 @@ public class RagdollCharacter:CachedMonoBehaviour, IPausable
 		{
 			Collider collider = colliders[i];				
 			collider.sharedMaterial = physicsMaterial;
-			TriggerDelegate activator = collider.gameObject.AddComponent<TriggerDelegate>();
+			TriggerDelegate triggerDelegate = collider.gameObject.AddComponent<TriggerDelegate>();
 			// The events are checked at raise time, not captured here, so handlers added after
 			// Awake still receive events.
-			activator.TriggerEnter += delegate(Collider thisCollider, Collider otherCollider)
+			triggerDelegate.TriggerEnter += delegate(Collider thisCollider, Collider otherCollider)
 			{
 				if(TriggerEnter != null)
 				{
 					TriggerEnter(thisCollider, otherCollider);
 				}
 			};
-			activator.TriggerStay += delegate(Collider thisCollider, Collider otherCollider)
+			triggerDelegate.TriggerStay += delegate(Collider thisCollider, Collider otherCollider)
 			{	
 				if(TriggerStay != null)
 				{
 					TriggerStay(thisCollider, otherCollider);
 				}
 			};
-			activator.TriggerExit += delegate(Collider thisCollider, Collider otherCollider)
+			triggerDelegate.TriggerExit += delegate(Collider thisCollider, Collider otherCollider)
 			{
 				if(TriggerExit != null)
 				{
@@ -135,22 +135,22 @@ public class RagdollCharacter:CachedMonoBehaviour, IPausable
 				}
 			};
 
-			elbeRo.Physics.CollisionDelegate delegato = collider.gameObject.AddComponent<elbeRo.Physics.CollisionDelegate>();
-			delegato.CollisionEnter += delegate(UnityEngine.Collision col)
+			elbeRo.Physics.CollisionDelegate collisionDelegate = collider.gameObject.AddComponent<elbeRo.Physics.CollisionDelegate>();
+			collisionDelegate.CollisionEnter += delegate(UnityEngine.Collision col)
 			{
 				if(CollisionEnter != null)
 				{
 					CollisionEnter(col);
 				}
 			};
-			delegato.CollisionStay += delegate(UnityEngine.Collision col)
+			collisionDelegate.CollisionStay += delegate(UnityEngine.Collision col)
 			{	
 				if(CollisionStay != null)
 				{
 					CollisionStay(col);
 				}
 			};
-			delegato.CollisionExit += delegate(UnityEngine.Collision col)
+			collisionDelegate.CollisionExit += delegate(UnityEngine.Collision col)
 			{
 				if(CollisionExit != null)
 				{

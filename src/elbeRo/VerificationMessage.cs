@@ -14,10 +14,10 @@ namespace elbeRo
 		[SerializeField]
 		private MessageSeverity severity;
 
-		public VerificationMessage (string msg, MessageSeverity sever)
+		public VerificationMessage (string message, MessageSeverity severity)
 		{
-			Message = msg;
-			Severity = sever;
+			Message = message;
+			Severity = severity;
 		}
 
 		public MessageSeverity Severity

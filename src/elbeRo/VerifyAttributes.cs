@@ -165,19 +165,19 @@ namespace elbeRo
 		}
 		
 		/// <summary>
-		/// The variable named empty holds true when the value has content; a null value skips the
-		/// type checks and fails as empty.
+		/// Passes when the value has content; a null value skips the type checks and fails as
+		/// empty.
 		/// </summary>
 		public override bool Verify (object value, ICollection<VerificationMessage> messages)
 		{
-			bool empty = false;
+			bool notEmpty = false;
 			if(value is string)
 			{
-				empty = ((string)value).Length > 0;
+				notEmpty = ((string)value).Length > 0;
 			}
 			else if(value is System.Collections.ICollection)
 			{
-				empty = ((System.Collections.ICollection)value).Count > 0;
+				notEmpty = ((System.Collections.ICollection)value).Count > 0;
 			}
 			else if(value != null)
 			{
@@ -186,13 +186,13 @@ namespace elbeRo
 				return false;
 			}
 			
-			if( !empty )
+			if( !notEmpty )
 			{
 				messages.Add(
 					new VerificationMessage("The field value can not be empty.", VerificationMessage.MessageSeverity.Error));
 			}
 			
-			return empty;
+			return notEmpty;
 		}
 	}
 	

@@ -88,25 +88,25 @@ namespace elbeRo.Rendering
 			if (!SystemInfo.SupportsRenderTextureFormat(format))
 				format = RenderTextureFormat.Default;
 
-            int _ScreenCopyTexture = Shader.PropertyToID("_ScreenCopyTexture");
+            int screenCopyID = Shader.PropertyToID("_ScreenCopyTexture");
 
             // Width and height of -1 size the temporary texture to the camera's pixel size.
-            buf.GetTemporaryRT(_ScreenCopyTexture, -1, -1, 0, FilterMode.Bilinear, format);
+            buf.GetTemporaryRT(screenCopyID, -1, -1, 0, FilterMode.Bilinear, format);
 			
 			// get screen
 			if (material && shader)
 			{
 				// With a material the grab goes through its shader; otherwise it is a plain copy.
-				buf.Blit(target, _ScreenCopyTexture, material);
+				buf.Blit(target, screenCopyID, material);
 			}
 			else
 			{
-				buf.Blit(target, _ScreenCopyTexture);
+				buf.Blit(target, screenCopyID);
 			}
 			
 			// Refraction shaders read the grabbed screen through this global name, so it must
 			// match their sampler.
-			buf.SetGlobalTexture(samplerName, _ScreenCopyTexture);
+			buf.SetGlobalTexture(samplerName, screenCopyID);
 			cam.AddCommandBuffer(cameraEvent, buf);
 		}
 		

@@ -42,37 +42,37 @@ namespace elbeRo.Rendering
             {
                 if (shaderLevel < 10)
                 {
-                    performanceIndex = Mathf.RoundToInt(1000);
+                    performanceIndex = 1000;
                 }
                 else if (shaderLevel < 20)
                 {
-                    performanceIndex = Mathf.RoundToInt(1300);
+                    performanceIndex = 1300;
                 }
                 else if (shaderLevel < 30)
                 {
-                    performanceIndex = Mathf.RoundToInt(2000);
+                    performanceIndex = 2000;
                 }
                 else
                 {
-                    performanceIndex = Mathf.RoundToInt(3000);
+                    performanceIndex = 3000;
                 }
 
                 int cores = SystemInfo.processorCount;
 
                 if (cores >= 6)
                 {
-                    performanceIndex = Mathf.RoundToInt(performanceIndex * 3);
+                    performanceIndex = performanceIndex * 3;
                 }
                 else if (cores >= 3)
                 {
-                    performanceIndex = Mathf.RoundToInt(performanceIndex * 2);
+                    performanceIndex = performanceIndex * 2;
                 }
 
                 int memory = SystemInfo.graphicsMemorySize;
 
                 if (memory >= 512)
                 {
-                    performanceIndex = Mathf.RoundToInt(performanceIndex * 2);
+                    performanceIndex = performanceIndex * 2;
                 }
                 else if (memory <= 128)
                 {

@@ -39,28 +39,28 @@ namespace elbeRo.Statemachine.Actions.Math
         {
             base.OnStateEnter();
 
-            ParameterType sourceParameter = this.source.Parameter.type;
-            ParameterType targetParameter = this.target.Parameter.type;
+            ParameterType sourceType = this.source.Parameter.type;
+            ParameterType targetType = this.target.Parameter.type;
 
             // Nothing happens unless source and target have the same type and that type is Int or
             // Float.
-            if(sourceParameter == targetParameter)
+            if(sourceType == targetType)
             {
-                if(sourceParameter == ParameterType.Int || sourceParameter == ParameterType.Float)
+                if(sourceType == ParameterType.Int || sourceType == ParameterType.Float)
                 {
                     // The work is done in double, so an int source keeps its precision until the
                     // final write.
                     double sourceValue = 0;
 
-                    if(sourceParameter == ParameterType.Int)
+                    if(sourceType == ParameterType.Int)
                         sourceValue = this.source.Parameter.IntValue;
-                    else if(sourceParameter == ParameterType.Float)
+                    else if(sourceType == ParameterType.Float)
                         sourceValue = this.source.Parameter.FloatValue;
 
                     switch(this.operation)
                     {
                         case Operation.Add:
-                            sourceValue += (float)this.argument;
+                            sourceValue += this.argument;
 
                             break;
 
@@ -95,9 +95,9 @@ namespace elbeRo.Statemachine.Actions.Math
 
                     // An int target truncates toward zero. For example, 7 / 2 = 3.5 is stored as
                     // 3.
-                    if(targetParameter == ParameterType.Int)
+                    if(targetType == ParameterType.Int)
                         target.Parameter.IntValue = (int)sourceValue;
-                    else if(targetParameter == ParameterType.Float)
+                    else if(targetType == ParameterType.Float)
                         target.Parameter.FloatValue = (float)sourceValue;
                 }
             }
