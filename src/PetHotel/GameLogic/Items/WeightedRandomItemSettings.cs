@@ -46,12 +46,7 @@ namespace PetHotel.GameLogic.Items
         /// </summary>
         public float RandomWeight
         {
-            // The result is the serialized weight times one, so currently just the weight as
-            // entered.
-            get {
-                float ModifikatorA = 1f;
-                return (randomWeight * ModifikatorA);
-            }
+            get { return randomWeight; }
         }
 
         #endregion

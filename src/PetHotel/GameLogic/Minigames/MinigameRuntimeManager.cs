@@ -54,10 +54,10 @@ namespace PetHotel.GameLogic.Minigames
         /// Tries to get the running minigame runtime by the specified project asset.
         /// </summary>
         /// <param name="minigame">The project asset what minigame has to have to find.</param>
-        /// <param name="minigameRuntime">Receives the minigame runtime to search for if found.</param>
-        private static bool TryGetMinigameRuntimeBehaviour(MinigameSettings minigame, out MinigameRuntimeBehaviour minigameRuntime)
+        /// <param name="behaviour">Receives the minigame runtime behaviour if found.</param>
+        private static bool TryGetMinigameRuntimeBehaviour(MinigameSettings minigame, out MinigameRuntimeBehaviour behaviour)
         {
-            minigameRuntime = null;
+            behaviour = null;
             for (int i = 0; i < Instance.minigameRuntimes.Count; i++)
             {
                 var r = Instance.minigameRuntimes[i];
@@ -65,7 +65,7 @@ namespace PetHotel.GameLogic.Minigames
                 // running minigame.
                 if (r.Runtime.MinigameSettingsInstance.Id == minigame.Id)
                 {
-                    minigameRuntime = r;
+                    behaviour = r;
                     return true;
                 }
             }
@@ -233,20 +233,20 @@ namespace PetHotel.GameLogic.Minigames
         /// <summary>
         /// Stops a minigame from its runtime behaviour.
         /// </summary>
-        /// <param name="minigameRuntime">The runtime behaviour that represents the minigame to stop.</param>
-        private static void StopMinigame(MinigameRuntimeBehaviour minigameRuntime)
+        /// <param name="runtimeBehaviour">The runtime behaviour that represents the minigame to stop.</param>
+        private static void StopMinigame(MinigameRuntimeBehaviour runtimeBehaviour)
         {
             // Disabled first so the behaviour stops updating before listeners run.
-            minigameRuntime.enabled = false;
-            Instance.minigameRuntimes.Remove(minigameRuntime);
+            runtimeBehaviour.enabled = false;
+            Instance.minigameRuntimes.Remove(runtimeBehaviour);
             if (OnMinigameStopped != null)
             {
-                OnMinigameStopped(minigameRuntime.Runtime);
+                OnMinigameStopped(runtimeBehaviour.Runtime);
             }
             // Unity's null check skips objects that are already destroyed.
-            if (minigameRuntime)
+            if (runtimeBehaviour)
             {
-                Object.Destroy(minigameRuntime.cachedGameObject);
+                Object.Destroy(runtimeBehaviour.cachedGameObject);
             }
             // After a stop the most recently started remaining minigame is re-enabled, mirroring
             // how StartMinigame disables it.

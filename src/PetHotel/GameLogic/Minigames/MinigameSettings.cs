@@ -34,7 +34,7 @@ namespace PetHotel.GameLogic.Minigames
         }
 
         /// <summary>
-        /// Gets the unity identifier.
+        /// Gets the unique identifier.
         /// </summary>
         public string Id
         {

@@ -109,11 +109,10 @@ namespace PetHotel.GameLogic.Quests
                 }
                 while (index < quests.Count && index != start);
             }
-            {
-                // Reached on no match; the quest itself is never returned, even when it is the
-                // only valid one.
-                return null;
-            }
+
+            // Reached on no match; the quest itself is never returned, even when it is the
+            // only valid one.
+            return null;
         }
 
         public QuestSettings GetPreviousQuest(QuestSettings quest)

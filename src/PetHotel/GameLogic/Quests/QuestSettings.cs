@@ -184,9 +184,9 @@ namespace PetHotel.GameLogic.Quests
         /// </summary>
         public AbstractQuestGoal GetGoal(Type type)
         {
-            for (int i = Goals.Count, j = 0; j < i; j++)
+            for (int count = Goals.Count, i = 0; i < count; i++)
             {
-                var goal = Goals[j];
+                var goal = Goals[i];
                 if (goal && type.IsAssignableFrom(goal.GetType()))
                 {
                     return goal;
@@ -198,9 +198,9 @@ namespace PetHotel.GameLogic.Quests
 
         public T GetGoal<T>() where T : AbstractQuestGoal
         {
-            for (int i = Goals.Count, j = 0; j < i; j++)
+            for (int count = Goals.Count, i = 0; i < count; i++)
             {
-                var goal = Goals[j];
+                var goal = Goals[i];
                 if (goal && typeof(T).IsAssignableFrom(goal.GetType()))
                 {
                     return goal as T;
@@ -215,9 +215,9 @@ namespace PetHotel.GameLogic.Quests
         /// </summary>
         public void GetGoals(IList<AbstractQuestGoal> results, Type type)
         {
-            for(int i = Goals.Count, j = 0; j < i; j++)
+            for(int count = Goals.Count, i = 0; i < count; i++)
             {
-                var goal = Goals[j];
+                var goal = Goals[i];
                 if(goal && type.IsAssignableFrom(goal.GetType()))
                 {
                     results.Add(goal);
@@ -235,9 +235,9 @@ namespace PetHotel.GameLogic.Quests
 
         public void GetGoals<T>(IList<T> results) where T : AbstractQuestGoal
         {
-            for (int i = Goals.Count, j = 0; j < i; j++)
+            for (int count = Goals.Count, i = 0; i < count; i++)
             {
-                var goal = Goals[j];
+                var goal = Goals[i];
                 if (goal && typeof(T).IsAssignableFrom(goal.GetType()))
                 {
                     results.Add(goal as T);
@@ -248,14 +248,14 @@ namespace PetHotel.GameLogic.Quests
         /// <summary>
         /// Unlike the other lookups, a null entry in goals throws here.
         /// </summary>
-        public bool TryGetGuestGoal(string id, out AbstractQuestGoal goal)
+        public bool TryGetGoal(string id, out AbstractQuestGoal goal)
         {
             goal = null;
-            for (int i = goals.Count, j = 0; j < i; j++)
+            for (int count = goals.Count, i = 0; i < count; i++)
             {
-                if (Goals[j].Id == id)
+                if (Goals[i].Id == id)
                 {
-                    goal = goals[j];
+                    goal = goals[i];
                     return true;
                 }
             }
@@ -269,9 +269,9 @@ namespace PetHotel.GameLogic.Quests
         public bool GetIsValid()
         {
             bool result = true;
-            for(int i = goals.Count, j = 0; j < i; j++)
+            for(int count = goals.Count, i = 0; i < count; i++)
             {
-                result &= goals[j].GetIsValid();
+                result &= goals[i].GetIsValid();
             }
 
             return result;

@@ -480,11 +480,11 @@ namespace PetHotel.GameLogic.World.Buildings
 				});
 				if (parentUpgradeState)
 				{
-					if (TryGetUpgradeStateRecord(parentUpgradeState, out UpgradeStateRecord targetState))
+					if (TryGetUpgradeStateRecord(parentUpgradeState, out UpgradeStateRecord parentState))
 					{
 						// Upgradable only when the preceding upgrade is unlocked and this one is
 						// not; a root upgrade with no predecessor is never upgradable here.
-						return targetState.Unlocked && !ourState.Unlocked;
+						return parentState.Unlocked && !ourState.Unlocked;
 					}
 				}
 			}

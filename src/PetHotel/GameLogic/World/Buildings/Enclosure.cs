@@ -202,7 +202,7 @@ namespace PetHotel.GameLogic.World.Buildings
 
 		public void OnPointerClick(PointerEventData eventData)
 		{
-			if (MonoBehaviourSingleton<MenuManager>.Instance.IsPendingTransition)
+			if (MenuManager.Instance.IsPendingTransition)
 			{
 				return;
 			}
