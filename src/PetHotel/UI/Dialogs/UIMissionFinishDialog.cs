@@ -126,7 +126,7 @@ namespace PetHotel.UI.Dialogs
 			currentMission = missionRecord;
 
 			// Reset Credits
-			rewardCreditsText.text = IntExtension.ToCredits(0);
+			rewardCreditsText.text = 0.ToCredits();
 
 			// Start scoring procedure
 			rewardCoroutine = Coroutine.Create(ScoreRoutine(missionRecord));
@@ -193,7 +193,7 @@ namespace PetHotel.UI.Dialogs
 				// and pays out either way.
 				currentMission.BonusMultiplier = videoShown ? 2 : 1;
 				LocalPlayer.Instance.WatchedRewardedVideo = videoShown;
-				rewardCreditsText.text = IntExtension.ToCredits(currentMission.GetReward());
+				rewardCreditsText.text = currentMission.GetReward().ToCredits();
 
 				// If ScoreRoutine is still running, this call returns early and the dialog stays
 				// open after the video.
@@ -219,7 +219,7 @@ namespace PetHotel.UI.Dialogs
 			// count up coins to show reward in motion
 			CounterTools.StartCountUpTime(0, mission.GetReward(), coinDuration, 0, (i) =>
 			{
-				rewardCreditsText.text = IntExtension.ToCredits(i);
+				rewardCreditsText.text = i.ToCredits();
 				AudioManager.Play(coinSound);
 			});
 

@@ -127,7 +127,7 @@ namespace PetHotel.UI.Dialogs
 
 		private void HandleLegalButtonClickEvent(GameObject button)
 		{
-			if (AutoCreatedMonoBehaviourSingleton<Localizer>.Instance.CurrentLanguage.ContainsIgnoreCase("German"))
+			if (Localizer.Instance.CurrentLanguage.ContainsIgnoreCase("German"))
 			{
 				Application.OpenURL(germanLegalLink);
 			}

@@ -283,11 +283,11 @@ namespace PetHotel.UI.Dialogs
             }
 
             // Set upgrade button state.
-            var canUpgradeBuilding = LocalPlayer.Instance.Record.CanUpgradeBuilding(this.BuildingRecord, this.UpgradeState);
+            var upgradeError = LocalPlayer.Instance.Record.CanUpgradeBuilding(this.BuildingRecord, this.UpgradeState);
             // The button only changes sprite when the purchase is not possible; it stays
             // clickable, and the click handler checks the same condition again.
             this.upgradeButton.GetComponent<Image>().ApplySprite(
-                    canUpgradeBuilding == UpgradeError.None
+                    upgradeError == UpgradeError.None
                             ? this.defaultBackground
                             : this.disabledBackground);
         }
@@ -296,8 +296,8 @@ namespace PetHotel.UI.Dialogs
         {
             // The check runs again on click because credits or unlocks may have changed since
             // UpdateData drew the button.
-            var canUpgrade = LocalPlayer.Instance.Record.CanUpgradeBuilding(this.BuildingRecord, this.UpgradeState);
-            if (canUpgrade != UpgradeError.None)
+            var upgradeError = LocalPlayer.Instance.Record.CanUpgradeBuilding(this.BuildingRecord, this.UpgradeState);
+            if (upgradeError != UpgradeError.None)
             {
                 // A blocked purchase returns without sound or any other feedback.
                 return;
@@ -307,10 +307,10 @@ namespace PetHotel.UI.Dialogs
             AudioManager.Play(this.purchaseSound);
 
             // Close upgrade dialog.
-            MonoBehaviourSingleton<UIUpgradeDialog>.Instance.Hide(() =>
+            UIUpgradeDialog.Instance.Hide(() =>
             {
                 // Show confirm upgrade dialog.
-                MonoBehaviourSingleton<UILevelUpDialog>.Instance.Show(this.BuildingRecord, this.UpgradeState);
+                UILevelUpDialog.Instance.Show(this.BuildingRecord, this.UpgradeState);
             });
         }
 

@@ -36,7 +36,7 @@ namespace PetHotel.UI.Menus
                 // the lookup runs again.
                 if (!instance)
                 {
-                    instance = MonoBehaviourSingleton<MenuManager>.Instance.GetComponentInChildren<T>(true);
+                    instance = MenuManager.Instance.GetComponentInChildren<T>(true);
                 }
                 return instance;
             }
@@ -60,7 +60,7 @@ namespace PetHotel.UI.Menus
         {
             // Enabling any singleton menu makes it a new navigation root, so the history is
             // cleared before the base class handles enabling.
-            MonoBehaviourSingleton<MenuManager>.Instance.ClearNavigationHistory();
+            MenuManager.Instance.ClearNavigationHistory();
             base.OnEnable();
         }
 
@@ -111,9 +111,9 @@ namespace PetHotel.UI.Menus
                 this.cachedCanvasGroup.interactable = interactable;
             }
 
-            foreach (var componentsInChild in this.GetComponentsInChildren<UGUIEventListener>(true))
+            foreach (var listener in this.GetComponentsInChildren<UGUIEventListener>(true))
             {
-                componentsInChild.Interactable = interactable;
+                listener.Interactable = interactable;
             }
         }
     }

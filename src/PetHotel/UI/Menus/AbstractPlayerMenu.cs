@@ -370,7 +370,7 @@ namespace PetHotel.UI.Menus
 
         private void HandleQuestButtonClickEvent(GameObject button)
         {
-            MonoBehaviourSingleton<UIQuestsDialog>.Instance.Show();
+            UIQuestsDialog.Instance.Show();
         }
 
         /// <summary>
