@@ -187,8 +187,8 @@ namespace PetHotel.UI.Menus.MainMenu
             UIIAPShopDialog.Instance.Show();
             // After the shop dialog opens, a static method on the app's Java class is called
             // through JNI; this only works on Android.
-            AndroidJavaClass appClass = new AndroidJavaClass("com.ting.PetHotel");
-            appClass.CallStatic("checkPay", "checkPay");
+            AndroidJavaClass unityPlayer = new AndroidJavaClass("com.ting.PetHotel");
+            unityPlayer.CallStatic("checkPay", "checkPay");
         }
 
         void HandleMoreGamesButtonClickEvent(GameObject button)
